@@ -1,0 +1,130 @@
+namespace Oblatec {
+    using Oblatec.Properties;
+    using System;
+    using System.Windows;
+    using System.Windows.Input;
+    using System.Windows.Media;
+
+    #region " > تنظیمات"
+    public partial class ConnectionSettings : Window
+    {
+        public ConnectionSettings() => InitializeComponent();
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            var list = Settings.Default.Connection;
+            // A missing or empty setting is saved as "noproxy" at once, so the default holds even
+            // if the dialog is cancelled.
+            if (string.IsNullOrEmpty(list))
+            {
+                Settings.Default.Connection = "noproxy";
+                Settings.Default.Save();
+                RadioSocks4.IsChecked = true;
+            }
+            else if (list == "auto")
+                RadioDirect.IsChecked = true;
+            else if (list == "ie")
+                RadioHttp.IsChecked = true;
+            else if (list == "noproxy")
+                RadioSocks4.IsChecked = true;
+            else
+            {
+                // Any stored value other than "auto", "ie" or "noproxy" is read as a manual proxy
+                // in the form address;port;user;password, the same order SaveSettings writes.
+                RadioSocks5.IsChecked = true;
+                var lists = list.Split(';');
+                TxtProxyIp.Text = lists[0];
+                if (lists.Length > 1)
+                    TxtPort.Text = lists[1];
+                if (lists.Length > 2)
+                    TxtUsername.Text = lists[2];
+                if (lists.Length > 3)
+                    TxtPassword.Password = lists[3];
+            }
+        }
+
+        private void Window_KeyUp(object sender, KeyEventArgs e)
+        {
+            var key = e.Key;
+            // Return saves just as OK does, including the same validation.
+            if (key == Key.Return)
+                SaveSettings();
+            else if (key == Key.Escape)
+                BtnCancel_Click(sender, e);
+        }
+
+        private void BtnCancel_Click(object sender, RoutedEventArgs e) => Close();
+
+        private void BtnOk_Click(object sender, RoutedEventArgs e) => SaveSettings();
+
+        private void SaveSettings()
+        {
+            var isValid = true;
+            if (RadioDirect.IsChecked == true)
+                Settings.Default.Connection = "auto";
+            else if (RadioHttp.IsChecked == true)
+                Settings.Default.Connection = "ie";
+            else if (RadioSocks4.IsChecked == true)
+                Settings.Default.Connection = "noproxy";
+            else
+                if (string.IsNullOrEmpty(TxtProxyIp.Text))
+                {
+                    isValid = false;
+                    TxtProxyIp.Focus();
+                }
+                else if (string.IsNullOrEmpty(TxtPort.Text))
+                {
+                    isValid = false;
+                    TxtPort.Focus();
+                }
+                else if (!int.TryParse(TxtPort.Text, out _))
+                {
+                    isValid = false;
+                    TxtPort.Focus();
+                }
+                else Settings.Default.Connection =
+                        TxtProxyIp.Text + ';' +
+                        TxtPort.Text + ';' +
+                        TxtUsername.Text + ';' +
+                        TxtPassword.Password;
+            // On invalid input nothing is saved and the window stays open, with focus on the first
+            // bad field.
+            if (isValid)
+            {
+                Settings.Default.Save();
+                Close();
+            }
+        }
+
+        private void Radio_Checked(object sender, RoutedEventArgs e)
+        {
+            // The manual fields are enabled only while the manual proxy option is checked; every
+            // option shares this handler.
+            if (RadioSocks5.IsChecked != true)
+            {
+                TxtProxyIp.IsEnabled = false;
+                TxtPort.IsEnabled = false;
+                TxtUsername.IsEnabled = false;
+                TxtPassword.IsEnabled = false;
+
+                LblProxyIp.Foreground = Brushes.Gray;
+                LblPort.Foreground = Brushes.Gray;
+                LblUserName.Foreground = Brushes.Gray;
+                LblPassword.Foreground = Brushes.Gray;
+            }
+            else
+            {
+                TxtProxyIp.IsEnabled = true;
+                TxtPort.IsEnabled = true;
+                TxtUsername.IsEnabled = true;
+                TxtPassword.IsEnabled = true;
+
+                LblProxyIp.Foreground = Brushes.Black;
+                LblPort.Foreground = Brushes.Black;
+                LblUserName.Foreground = Brushes.Black;
+                LblPassword.Foreground = Brushes.Black;
+            }
+        }
+    }
+    #endregion
+}
