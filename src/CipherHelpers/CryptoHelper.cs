@@ -94,6 +94,13 @@ namespace CipherHelpers
             return (string)ConcatTwo(TrimTrailing(result, new char[0]), LookupString(10232));
         }
 
+        /// <summary>
+        /// The shared key, which the obfuscator hid as int char codes. None of the hidden codes is
+        /// given here, so the array is empty.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int[] uZRcdV0rn3() => new int[0];
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object LoadFingerPrint()
         {

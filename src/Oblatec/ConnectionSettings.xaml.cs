@@ -13,24 +13,25 @@ namespace Oblatec {
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             var list = Settings.Default.Connection;
-            // A missing or empty setting is saved as "noproxy" at once, so the default holds even
-            // if the dialog is cancelled.
+            // A missing or empty setting is saved as the no-proxy value at once, so the default
+            // holds even if the dialog is cancelled.
             if (string.IsNullOrEmpty(list))
             {
-                Settings.Default.Connection = "noproxy";
+                Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2008);
                 Settings.Default.Save();
                 RadioSocks4.IsChecked = true;
             }
-            else if (list == "auto")
+            else if (list == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
                 RadioDirect.IsChecked = true;
-            else if (list == "ie")
+            else if (list == (string)StringResources.StringLookup.n8nXKF5fEt(2014))
                 RadioHttp.IsChecked = true;
-            else if (list == "noproxy")
+            else if (list == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
                 RadioSocks4.IsChecked = true;
             else
             {
-                // Any stored value other than "auto", "ie" or "noproxy" is read as a manual proxy
-                // in the form address;port;user;password, the same order SaveSettings writes.
+                // Any stored value other than the automatic, system or no-proxy value is read as a
+                // manual proxy in the form address;port;user;password, the same order SaveSettings
+                // writes.
                 RadioSocks5.IsChecked = true;
                 var lists = list.Split(';');
                 TxtProxyIp.Text = lists[0];
@@ -61,11 +62,11 @@ namespace Oblatec {
         {
             var isValid = true;
             if (RadioDirect.IsChecked == true)
-                Settings.Default.Connection = "auto";
+                Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2002);
             else if (RadioHttp.IsChecked == true)
-                Settings.Default.Connection = "ie";
+                Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2014);
             else if (RadioSocks4.IsChecked == true)
-                Settings.Default.Connection = "noproxy";
+                Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2008);
             else
                 if (string.IsNullOrEmpty(TxtProxyIp.Text))
                 {

@@ -48,23 +48,26 @@ namespace Oblatec
             WebProxy item;
             try
             {
-                switch (address)
+                // The setting holds the values that ConnectionSettings writes and
+                // WebResourceFetcher.FetchContent reads: no proxy (or nothing saved yet), the
+                // system's proxy, automatic, or a manual proxy.
+                if (address == "" || address == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
                 {
-                    case "":
-                        webClient.Proxy = null;
-                        break;
-                    case "SystemProxy":
-                        break;
-                    case "DirectConnection":
+                    webClient.Proxy = null;
+                }
+                else if (address != (string)StringResources.StringLookup.n8nXKF5fEt(2014))
+                {
+                    if (address == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
+                    {
                         webClient.Proxy = new WebProxy()
                         {
                             UseDefaultCredentials = true
                         };
-                        break;
-                    default:
-                        // Expected format is host;port or host;user;password as
-                        // host;port;user;password; with a single field no proxy is assigned and
-                        // the default is kept.
+                    }
+                    else
+                    {
+                        // Expected format is host;port or host;port;user;password; with a single
+                        // field no proxy is assigned and the default is kept.
                         proxy = Settings.Default.Connection.Split(new Char[] { ';' });
                         if (proxy.Length > 1)
                         {
@@ -78,7 +81,7 @@ namespace Oblatec
                             }
                             webClient.Proxy = item;
                         }
-                        break;
+                    }
                 }
                 webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
                 webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);

@@ -548,6 +548,14 @@ namespace Markup.Lexing
             }
         }
 
+        /// <summary>
+        /// The obfuscator's stand-in for the base constructor call. Object's constructor, which C#
+        /// has already run, sets nothing up, so no work is left for it.
+        /// </summary>
+        internal static void Uu5nm51iCgVIdMQT2yY(object lexer)
+        {
+        }
+
         internal static int ReadChar(object reader)
         {
             return ((TextReader)reader).Read();

@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace Oblatec
+{
+    /// <summary>
+    /// App.xaml
+    /// </summary>
+    public partial class App : Application
+    {
+    }
+}
