@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Markup.Lexing;
+using Oblatec.Settings2;
+using Xunit;
+
+namespace Oblatec.Tests
+{
+    public class MarkupLexerTests
+    {
+        [Fact]
+        public void ReadsTagsAttributesDecodedTextAndComments()
+        {
+            var lexer = new MarkupLexer("<p class=\"a b\" id=x>Tom &amp; &#1575;<!--note--></p>");
+            var tokens = new List<string>();
+            void Take() => tokens.Add(lexer.Kind + ":" + (lexer.Kind == NameField.OpenTag || lexer.Kind == NameField.CloseTag ? "" : lexer.Text));
+
+            lexer.ParseMarkup(); Take();
+            lexer.ParseDeclaration(); Take();
+            lexer.ParseDeclaration(); Take();
+            lexer.ParseAssignment(); Take();
+            lexer.ParseQuotedValue(); Take();
+            lexer.ParseDeclaration(); Take();
+            lexer.ParseAssignment(); Take();
+            lexer.ParseQuotedValue(); Take();
+            lexer.ParseDeclaration(); Take();
+            lexer.ParseMarkup(); Take();
+            lexer.ParseMarkup(); Take();
+            lexer.ParseMarkup(); Take();
+            lexer.ParseDeclaration(); Take();
+            lexer.ParseDeclaration(); Take();
+            lexer.ParseMarkup(); Take();
+
+            Assert.Equal(new[]
+            {
+                "OpenTag:", "Name:p", "Name:class", "Assign:=", "Value:a b", "Name:id", "Assign:=", "Value:x", "TagEnd:>",
+                "Text:Tom & \u0627", "Comment:note", "CloseTag:", "Name:p", "TagEnd:>", "EndOfInput:"
+            }, tokens);
+        }
+    }
+}
