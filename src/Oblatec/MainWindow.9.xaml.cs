@@ -1,7 +1,5 @@
-using Oblatec.Class;
 using Oblatec.library;
-using Oblatec.UC;
-using Oblatec.Windows;
+using Oblatec.uc;
 using System;
 using System.Collections;
 using System.Collections.Generic;
