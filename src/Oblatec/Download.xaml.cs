@@ -29,6 +29,9 @@ namespace Oblatec
             try
             {
                 webClient = new WebClient();
+                // Subscribed once here, so a retry through DownloadEbook adds no second handler.
+                webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
+                webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
                 LblEbookName.Content = "نام کتاب: " + BookData.BookTitle;
                 if (!string.IsNullOrWhiteSpace(BookData.AuthorName))
                 {
@@ -83,8 +86,6 @@ namespace Oblatec
                         }
                     }
                 }
-                webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
-                webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
                 // The target path is validated before the asynchronous download starts, so an
                 // invalid name throws here and no download begins.
                 webClient.DownloadFileAsync(new Uri(BookData.FileUrl), GetEbookPath());
@@ -152,8 +153,6 @@ namespace Oblatec
                     {
                         ConnectionSettings connection = new ConnectionSettings();
                         connection.ShowDialog();
-                        // DownloadEbook subscribes Completed and ProgressChanged again on every
-                        // call, so after each retry these handlers run once more per event.
                         DownloadEbook();
                         closeWindow = false;
                     }

@@ -139,7 +139,7 @@ namespace Oblatec
                 // Codes are compared without regard to case; if several books match, the last one
                 // wins.
                 var bookToContine = Books
-                    .Where(s => s.Code.ToLower() == bookId.ToLower())
+                    .Where(s => s.EbookId.ToString().ToLower() == bookId.ToLower())
                     .LastOrDefault();
 
                 if (bookToContine != null)
@@ -168,7 +168,7 @@ namespace Oblatec
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void LvBooks_ButtonClick(object sender, System.Windows.RoutedEventArgs e)
+        private void OnMenuItemClick(object sender, System.Windows.RoutedEventArgs e)
         {
             BookData book = (BookData) LvBooks.SelectedItem;
             // The file is opened only if it is already on disk; this handler never starts a

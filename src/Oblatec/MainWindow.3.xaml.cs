@@ -42,23 +42,23 @@ namespace Oblatec
 
                 HasEpub = true;
 
-                CurrentBookId = StringToNumber(bookData.PAGE_NO);
+                CurrentBookId = bookData.EbookId;
                 // make visible stackpanel for dispaly book
                 MainGrid.Visibility = System.Windows.Visibility.Hidden;
                 ShowEpubBookGrid.Visibility = System.Windows.Visibility.Visible;
 
                 this.Cursor = System.Windows.Input.Cursors.AppStarting;
-                this.Title = bookData.BOOK_NAME;
+                this.Title = bookData.BookTitle;
 
                 // open book file
-                fs = new FileStream(Path.Combine(AppDataPath, library.Base64.Decode64(bookData.TARJOMEBOOK)), FileMode.Open);
+                fs = new FileStream(AppDataPath + BoxInt(2178) + GetBookFileName(bookData), FileMode.Open);
 
                 // convert file stream to memory stream
                 memoryStream = new MemoryStream(library.Base64.StreamToByteArray(library.Base64.Decompress(fs)));
-                // The XOR key is derived from PAGE_NO, the numeric book id, the prefix, the cache
-                // key and the shared integers joined without separators. Changing any of these, or
+                // The XOR key is the book's key decrypted with the numeric book id, the prefix, the
+                // cache key and the shared integers joined without separators. Changing any of these, or
                 // the order they are joined in, makes the zip unreadable.
-                XorHelper.Run(memoryStream, (string)CombineSharedValues(bookData.PAGE_NO, string.Concat(new object[] { CurrentBookId, PageKeyPrefix, CacheKey, ((IEnumerable<int>)GetSharedValue()).Aggregate("", (current, t) => current + t) })));
+                XorHelper.Run(memoryStream, (string)CombineSharedValues(bookData.Description, string.Concat(new object[] { CurrentBookId, PageKeyPrefix, CacheKey, ((IEnumerable<int>)GetSharedValue()).Aggregate("", (current, t) => current + t) })));
 
                 // open zip stream
                 zs = ZipStorer.Open(memoryStream, FileAccess.Read);
@@ -89,8 +89,8 @@ namespace Oblatec
                             stream1 = new StreamReader(extractedStream, System.Text.Encoding.GetEncoding("utf-8"));
 
                             string html;
-                            if (bookData.PAGE_NO != "")
-                                html = ExtractPageText(stream1.ReadToEnd(), StringToNumber(bookData.PAGE_NO), CurrentBookId);
+                            if (TR2DmenFcN)
+                                html = ExtractPageText(stream1.ReadToEnd(), bookData.TotalPage, CurrentBookId);
                             else
                                 html = WrapHtmlBody(stream1.ReadToEnd());
 
@@ -101,7 +101,7 @@ namespace Oblatec
                             // conversion, so it belongs to the html just converted.
                             imageElements = HtmlConverter.HtmlToXamlConverter.ImageElements;
 
-                            xaml = NormalizeHtmlSpacing(xaml, bookData.BOOK_LANGUAGE);
+                            xaml = NormalizeHtmlSpacing(xaml, bookData.Language);
 
                             CurrentDocument = (System.Windows.Documents.FlowDocument)XamlReader.Load(new MemoryStream(Encoding.UTF8.GetBytes(xaml)));
 
@@ -181,17 +181,17 @@ namespace Oblatec
 
                     FlowDocumentReader1.ViewingMode = LoadViewingMode();
 
-                    // A book language of fa gives left-to-right flow, and every other language
-                    // gives right-to-left.
-                    if (bookData.BOOK_LANGUAGE == "fa")
-                    {
-                        FlowDocumentReader1.FlowDirection = FlowDirection.LeftToRight;
-                        CurrentDocument.FlowDirection = FlowDirection.LeftToRight;
-                    }
-                    else
+                    // A book language of fa gives right-to-left flow, and every other language
+                    // gives left-to-right.
+                    if (bookData.Language == "fa")
                     {
                         FlowDocumentReader1.FlowDirection = FlowDirection.RightToLeft;
                         CurrentDocument.FlowDirection = FlowDirection.RightToLeft;
+                    }
+                    else
+                    {
+                        FlowDocumentReader1.FlowDirection = FlowDirection.LeftToRight;
+                        CurrentDocument.FlowDirection = FlowDirection.LeftToRight;
                     }
 
                     // The column width is the reader's current width minus the 20 column gap and
@@ -202,7 +202,7 @@ namespace Oblatec
                     CurrentDocument.PagePadding = new Thickness(50, 30, 50, 30);
                     CurrentDocument.FontFamily = new System.Windows.Media.FontFamily("b titr,b nazanin");
                     CurrentDocument.FontSize = Properties.Settings.Default.FontSize;
-                    SmiFontSize.sldMenu.Value = Properties.Settings.Default.FontSize;
+                    SmiFontSize.Value = Properties.Settings.Default.FontSize;
                     // BackColor must hold at least two comma-separated values, or indexing d[1]
                     // throws.
                     var d = (Properties.Settings.Default.BackColor).Split(',');
@@ -264,7 +264,7 @@ namespace Oblatec
             catch (Exception ex)
             {
                 // report error
-                MessageBox.Show("BadBookFormatMessage", "MessageTitle", MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
+                MessageBox.Show(Constants.CantDataFile, Constants.ServerErrors, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
 
                 ReportError(string.Concat(new object[] { "Date = ", de9DCemgRB, " Book Name = ", CurrentBookId, " ERROR = ", ex.Message }));
 
@@ -283,7 +283,7 @@ namespace Oblatec
         }
 
         /// <summary>
-        /// Used for books opened without a PAGE_NO value. It appends a viewport meta tag and a
+        /// Used for books opened whole, not as a preview. It appends a viewport meta tag and a
         /// marker div to the existing body and keeps all of its content. When there is no body
         /// element, the parsed input is returned as it was.
         /// </summary>

@@ -113,7 +113,7 @@ namespace Oblatec
             // Builds a string from the shared value's integer char codes. The same construction is
             // repeated in the share and load methods.
             string key = ((IEnumerable<int>)GetSharedValue()).Aggregate(string.Empty, (text, code) => text + (char)code);
-            ShowPage pageBookCoverToc = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + GetRelatedValue(D5TDNJar7p, key).GetHash());
+            ShowPage pageBookCoverToc = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(GetRelatedValue(D5TDNJar7p, key)));
             pageBookCoverToc.Width = 600d;
             pageBookCoverToc.Height = 550d;
             _ = pageBookCoverToc.ShowDialog();
@@ -148,7 +148,7 @@ namespace Oblatec
                 }
 
                 string pageKey = ((IEnumerable<int>)GetSharedValue()).Aggregate(string.Empty, (text, code) => text + (char)code);
-                ShowPage pageAddTable = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + GetRelatedValue(D5TDNJar7p, pageKey).GetHash());
+                ShowPage pageAddTable = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(GetRelatedValue(D5TDNJar7p, pageKey)));
                 pageAddTable.Width = 550d;
                 pageAddTable.Height = 550d;
                 _ = pageAddTable.ShowDialog();
@@ -156,7 +156,7 @@ namespace Oblatec
             }
 
             string shareKey = ((IEnumerable<int>)GetSharedValue()).Aggregate(string.Empty, (text, code) => text + (char)code);
-            string sendUri = "http://www.bookshop.example/AddToc/On/" + CurrentBookId + "/1/" + GetRelatedValue(PageKeyPrefix, shareKey).GetHash() + "/Ep";
+            string sendUri = "http://www.bookshop.example/AddToc/On/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(GetRelatedValue(PageKeyPrefix, shareKey)) + "/Ep";
             // A header matching no case leaves sendUri without a suffix, and it is still opened.
             switch (menuItem.Header.ToString())
             {
@@ -195,22 +195,22 @@ namespace Oblatec
                 // The flags and grids are switched before opening the file, and the catch block
                 // reverts them, so a failed open leaves the main grid visible and HasPdf false.
                 HasPdf = true;
-                CurrentBookId = book.BookPage;
+                CurrentBookId = book.EbookId;
                 MainGrid.Visibility = Visibility.Hidden;
                 ShowPdfBookGrid.Visibility = Visibility.Visible;
                 Cursor = Cursors.Wait;
                 Title = book.BookTitle;
                 string key = ((IEnumerable<int>)GetSharedValue()).Aggregate(string.Empty, (text, code) => text + (char)code);
                 // The file is read and decrypted fully into memory and opened from there. The key
-                // combines the book's own key with its page id, prefix, cache key and the shared
+                // is the book's own key decrypted with its id, prefix, cache key and the shared
                 // value.
-                MemorySource memSource = new MemorySource((byte[])ReadData(ReadStream(new FileStream(AppDataPath + "\\" + book.BookFile, FileMode.Open)), CombineSharedValues(book.BookKey, string.Concat(new object[] { book.BookPage, PageKeyPrefix, CacheKey, key }))));
+                MemorySource memSource = new MemorySource((byte[])ReadData(ReadStream(new FileStream(AppDataPath + BoxInt(2178) + GetBookFileName(book), FileMode.Open)), CombineSharedValues(book.Description, string.Concat(new object[] { book.EbookId, PageKeyPrefix, CacheKey, key }))));
                 MoonPdfPanel1.Open(memSource, null);
                 if (TR2DmenFcN)
                 {
                     // The preview limit is 20 percent of the book size in integer arithmetic. For
                     // example, 250 pages gives 50 and 7 pages gives 1.
-                    lastPage = (book.BookSize * 20) / 100;
+                    lastPage = (book.TotalPage * 20) / 100;
                 }
 
                 // The cap of 60 is checked outside the preview branch, so it applies to any
@@ -224,7 +224,7 @@ namespace Oblatec
             catch (Exception ex)
             {
                 _ = MessageBox.Show(Constants.CantDataFile, Constants.ServerErrors, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
-                ReportError($"{Constants.PathErrorBook}{de9DCemgRB} - {book.BookPage} - {ex.Message}");
+                ReportError($"{Constants.PathErrorBook}{de9DCemgRB} - {book.EbookId} - {ex.Message}");
                 HasPdf = false;
                 MainGrid.Visibility = Visibility.Visible;
                 ShowPdfBookGrid.Visibility = Visibility.Hidden;
@@ -329,13 +329,12 @@ namespace Oblatec
             // move the view.
             System.Windows.Forms.Application.DoEvents();
             // In preview mode, reaching or passing lastPage shows the dialog and pulls the view
-            // back to lastPage - 1. The recursive call passes a number below lastPage, so that
-            // call does not enter this branch again unless lastPage - 1 is 0.
+            // back to lastPage - 1, and the box shows the page the panel is then on.
             if (TR2DmenFcN && pageNo >= lastPage)
             {
                 DialogBox.Visibility = Visibility.Visible;
                 MoonPdfPanel1.GotoPage(lastPage - 1);
-                GoToPage(lastPage - 1);
+                TxtPdfCurrentPage.Text = MoonPdfPanel1.GetCurrentPageNumber().ToString();
             }
         }
 

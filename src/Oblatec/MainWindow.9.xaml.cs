@@ -26,14 +26,14 @@ namespace Oblatec
         private sealed partial class FuncCache
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal string AppendCharacter(string current, int i)
+            internal string AppendLogoutKey1(string current, int i)
             {
                 // Each int is cast straight to one UTF-16 code unit. Values above 0xFFFF wrap
                 // around, so they are not turned into surrogate pairs.
                 return current + ((char)i).ToString();
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal string AppendSymbol(string current, int i)
+            internal string AppendLogoutKey2(string current, int i)
             {
                 return current + ((char)i).ToString();
             }
@@ -55,22 +55,22 @@ namespace Oblatec
                 return current + ((char)i).ToString();
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal string AppendGlyph(string current, int i)
+            internal string AppendLogoutKey3(string current, int i)
             {
                 return current + ((char)i).ToString();
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal string AppendMark(string current, int i)
+            internal string AppendSyncKey1(string current, int i)
             {
                 return current + ((char)i).ToString();
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal string AppendSign(string current, int i)
+            internal string AppendSyncKey2(string current, int i)
             {
                 return current + ((char)i).ToString();
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal string AppendUnit(string current, int i)
+            internal string AppendSyncKey3(string current, int i)
             {
                 return current + ((char)i).ToString();
             }

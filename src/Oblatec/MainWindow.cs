@@ -560,5 +560,92 @@ namespace Oblatec {
         internal static bool MoveNextEnumerator(object enumerator) {
             return ((System.Collections.IEnumerator)(enumerator)).MoveNext();
         }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void Oi9CflkwTZP3AoancVW(object button, object handler) {
+            ((System.Windows.Controls.Primitives.ButtonBase)(button)).Click += ((System.Windows.RoutedEventHandler)(handler));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetBookFileName(object book) {
+            return ((global::Oblatec.library.BookData)(book)).FileName;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetBookId(object book) {
+            return ((global::Oblatec.library.BookData)(book)).EbookId;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static int GetBookStatus(object book) {
+            return System.Convert.ToInt32(((global::Oblatec.library.BookData)(book)).Status);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool IsReadClicked(object book) {
+            return ((global::Oblatec.library.BookData)(book)).IsSample;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetFileExtension(object fileName) {
+            return System.IO.Path.GetExtension(((string)(fileName)));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static bool TextEquals(object left, object right) {
+            return string.Equals(((string)(left)), ((string)(right)), System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ReadStream(object stream) {
+            using (((System.IO.Stream)(stream))) {
+                return global::CipherHelpers.CryptoHelper.SerializeToBytes(stream);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ReadData(object data, object key) {
+            return global::CipherHelpers.CryptoHelper.DecryptFile(data, key);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static double GetFontSizeValue(object sender) {
+            return ((int)(sender));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static double GetFontSizeSetting(object settings) {
+            return ((global::Oblatec.Properties.Settings)(settings)).FontSize;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetFontSizeSetting(object settings, double value) {
+            ((global::Oblatec.Properties.Settings)(settings)).FontSize = value;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static string GetMessagesList(object settings) {
+            return ((global::Oblatec.Properties.Settings)(settings)).MessegesList;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ConfigureRequest(object request, object userAgent) {
+            ((System.Net.HttpWebRequest)(request)).UserAgent = ((string)(userAgent));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object ReadResponse(object reader) {
+            using (((System.IO.TextReader)(reader))) {
+                return ((System.IO.TextReader)(reader)).ReadToEnd();
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static string EncodeForUrl(object text) {
+            return System.Web.HttpUtility.UrlEncode(((string)(text)));
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "mouse_event")]
+        internal static extern void MouseEvent(int flags, int dx, int dy, int data, int extraInfo);
     }
 }

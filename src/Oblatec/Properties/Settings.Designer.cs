@@ -60,7 +60,7 @@ namespace Oblatec.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0,0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("100,100")]
         public global::System.Windows.Point WindowLocation {
             get {
                 return ((global::System.Windows.Point)(this["WindowLocation"]));
@@ -72,7 +72,7 @@ namespace Oblatec.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0,0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("1100,700")]
         public global::System.Windows.Size WindowSize {
             get {
                 return ((global::System.Windows.Size)(this["WindowSize"]));
