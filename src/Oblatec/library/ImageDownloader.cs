@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace Oblatec.library
 {
-    class ImageDownloader : IValueConverter
+    public class ImageDownloader : IValueConverter
     {
         public static object DownloadFolder = "";
 
