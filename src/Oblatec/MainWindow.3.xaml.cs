@@ -202,7 +202,7 @@ namespace Oblatec
                     CurrentDocument.PagePadding = new Thickness(50, 30, 50, 30);
                     CurrentDocument.FontFamily = new System.Windows.Media.FontFamily("b titr,b nazanin");
                     CurrentDocument.FontSize = Properties.Settings.Default.FontSize;
-                    SmiFontSize.Value = Properties.Settings.Default.FontSize;
+                    SmiFontSize.sldMenu.Value = Properties.Settings.Default.FontSize;
                     // BackColor must hold at least two comma-separated values, or indexing d[1]
                     // throws.
                     var d = (Properties.Settings.Default.BackColor).Split(',');
