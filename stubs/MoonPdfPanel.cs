@@ -1,6 +1,7 @@
 // Stand-in for the outside PDF renderer (its WPF panel and its in-memory source), which no
 // registry here serves. It renders nothing: it counts the pages in the PDF bytes it is given,
-// keeps the current page within them, shows which page it is on and raises PdfLoaded after Open.
+// keeps the current page within them, shows which page it is on and raises PdfLoaded once Open
+// has returned. It takes focus and the mouse over its whole area.
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -23,6 +24,8 @@ namespace MoonPdfLib
         {
             pageText.LayoutTransform = scale;
             Content = pageText;
+            Focusable = true;
+            Background = Brushes.Transparent;
         }
 
         public event EventHandler PdfLoaded;
@@ -36,7 +39,8 @@ namespace MoonPdfLib
             // Every page object carries /Type /Page; the \b leaves out the /Pages tree nodes.
             TotalPages = Regex.Matches(text, @"/Type\s*/Page\b").Count;
             GotoPage(1);
-            PdfLoaded?.Invoke(this, EventArgs.Empty);
+            // The caller finishes its own setup after Open, so the load is reported after it.
+            Dispatcher.BeginInvoke(new Action(() => PdfLoaded?.Invoke(this, EventArgs.Empty)));
         }
 
         public int GetCurrentPageNumber()

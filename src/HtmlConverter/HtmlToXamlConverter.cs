@@ -88,7 +88,8 @@ namespace HtmlConverter
             {
                 return;
             }
-            string name = IdName(html);
+            // An img is named after its file, so its id reserves no name.
+            string name = tag == "img" ? null : IdName(html);
             if (tag == "img")
             {
                 block = new XElement(Presentation + "BlockUIContainer", ToImage(html));
@@ -253,9 +254,10 @@ namespace HtmlConverter
         /// <summary>
         /// A XAML name holds only letters, digits and '_' and does not start with a digit. Other
         /// characters are dropped, so the id "#fof" and the link "#fof" both give "fof", and a
-        /// leading digit gets a '_' before it. Null is returned when nothing is left.
+        /// leading digit gets a '_' before it. Null is returned when nothing is left. LoadBook
+        /// finds an image file's Image by this rule.
         /// </summary>
-        private static string ToXamlName(string text)
+        public static string ToXamlName(string text)
         {
             var name = new string(text.Where(c => char.IsLetterOrDigit(c) || c == '_').ToArray());
             if (name.Length == 0)

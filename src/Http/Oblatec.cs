@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Web;
 using System.Windows;
 
@@ -85,7 +86,7 @@ namespace Http
 
                 string parms = String.Join("&", (string[])par.ToArray(typeof(string)));
 
-                request.ContentLength = parms.Length;
+                request.ContentLength = Encoding.UTF8.GetByteCount(parms);
 
                 StreamWriter requestWriter = new StreamWriter(request.GetRequestStream()); //Send Request
 

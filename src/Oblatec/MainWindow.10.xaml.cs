@@ -116,6 +116,8 @@ namespace Oblatec
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             InitializeDataPath();
+            LvBooks.ItemsSource = Books;
+            LvBooks.Items.Filter = IsBookShown;
 
             // OnTocItemClick tells the cover and contents items apart by their tags.
             ((MenuItem)CmCoverToc.Items[0]).Tag = BoxInt(8132);
@@ -212,27 +214,26 @@ namespace Oblatec
         }
 
         /// <summary>
-        /// Shows the books of the chosen list (all, or those whose file is downloaded where
-        /// OpenBook looks for it) whose title or author holds the search text.
+        /// Filters the list again after the chosen list or the search text changed.
         /// </summary>
         private void RefreshBookList()
         {
-            var shown = new List<BookData>();
-            var books = Books.GetEnumerator();
-            while (MoveNextEnumerator(books))
+            LvBooks.Items.Refresh();
+        }
+
+        /// <summary>
+        /// LvBooks shows Books itself, so every change to it shows. A book is shown when it is in
+        /// the chosen list (all, or those whose file is downloaded where OpenBook looks for it) and
+        /// its title or author holds the search text.
+        /// </summary>
+        private bool IsBookShown(object item)
+        {
+            var book = (BookData)item;
+            if (IsListBoxItemSelected(LbiDownloadedBooks) && !FileExists(ConcatThreeStrings(AppDataPath, BoxInt(2178), GetBookFileName(book))))
             {
-                var book = books.Current;
-                if (IsListBoxItemSelected(LbiDownloadedBooks) && !FileExists(ConcatThreeStrings(AppDataPath, BoxInt(2178), GetBookFileName(book))))
-                {
-                    continue;
-                }
-                if (!IsNullOrEmptyString(searchText) && !StringContains(ConcatThreeStrings(GetBookTitle(book), "\n", GetAuthorName(book)), searchText))
-                {
-                    continue;
-                }
-                shown.Add(book);
+                return false;
             }
-            LvBooks.ItemsSource = shown;
+            return IsNullOrEmptyString(searchText) || StringContains(ConcatThreeStrings(GetBookTitle(book), "\n", GetAuthorName(book)), searchText);
         }
 
         private void OnShoppingClick(object sender, System.Windows.Input.MouseButtonEventArgs e)

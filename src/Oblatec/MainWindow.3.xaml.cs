@@ -133,7 +133,7 @@ namespace Oblatec
                             bi.CacheOption = BitmapCacheOption.OnLoad;
                             bi.EndInit();
 
-                            var fileName = Path.GetFileNameWithoutExtension(entry.FilenameInZip);
+                            var fileName = HtmlConverter.HtmlToXamlConverter.ToXamlName(Path.GetFileNameWithoutExtension(entry.FilenameInZip));
                             if (fileName == null)
                                 continue;
 
@@ -203,9 +203,9 @@ namespace Oblatec
                     CurrentDocument.FontFamily = new System.Windows.Media.FontFamily("b titr,b nazanin");
                     CurrentDocument.FontSize = Properties.Settings.Default.FontSize;
                     SmiFontSize.sldMenu.Value = Properties.Settings.Default.FontSize;
-                    // BackColor must hold at least two comma-separated values, or indexing d[1]
-                    // throws.
-                    var d = (Properties.Settings.Default.BackColor).Split(',');
+                    // ColorTheme holds the chosen theme as "background|foreground", as
+                    // ApplyColorTheme saves it.
+                    var d = (Properties.Settings.Default.ColorTheme).Split('|');
                     ApplyColorTheme(d[0], d[1], true);
                     CurrentDocument.LineHeight = 40;
                     CurrentDocument.Cursor = Cursors.Arrow;

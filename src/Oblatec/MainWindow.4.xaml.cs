@@ -194,6 +194,7 @@ namespace Oblatec
             StopClipboardMonitor();
             HasEpub = false;
             HasPdf = false;
+            TR2DmenFcN = false;
             MainGrid.Visibility = Visibility.Visible;
             ShowEpubBookGrid.Visibility = Visibility.Hidden;
             ShowPdfBookGrid.Visibility = Visibility.Hidden;

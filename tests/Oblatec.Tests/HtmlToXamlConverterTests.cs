@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using HtmlConverter;
@@ -19,7 +20,7 @@ namespace Oblatec.Tests
             var html = "<html><head><title>t</title></head><body>"
                 + "<p>one&nbsp;two <b>bold</b> <a href=\"#n\">go</a></p>"
                 + "<p id=\"n\">target</p>"
-                + "<img src=\"images/pic1.jpg\"><p>x <img src=\"images/pic1.jpg\"> <img src=\"other.png\"></p>"
+                + "<img id=\"cover\" src=\"images/cover.jpg\"><p>x <img src=\"images/pic-1.jpg\"> <img src=\"images/pic-1.jpg\"> <img src=\"other.png\"></p>"
                 + "<div id=\"#fof\" />]]></text></div><div style=\"font-size:12px\">";
 
             var doc = XDocument.Parse(HtmlToXamlConverter.ConvertHtmlToXaml(html, true));
@@ -38,9 +39,13 @@ namespace Oblatec.Tests
             Assert.Equal(P + "Run", doc.Descendants().Single(e => (string)e.Attribute(Name) == "fof").Name);
 
             var imageNames = doc.Descendants(P + "Image").Select(e => (string)e.Attribute(Name)).ToList();
-            Assert.Equal("pic1", imageNames[0]);
-            Assert.Contains("pic1", imageNames[1]);
-            Assert.Equal(3, imageNames.Distinct().Count());
+            // An img's id takes no name from it, so LoadBook finds the cover's placeholder; and
+            // LoadBook finds a zip entry's Image by the converter's own rule.
+            Assert.Equal("cover", imageNames[0]);
+            var entryName = HtmlToXamlConverter.ToXamlName(Path.GetFileNameWithoutExtension("images/pic-1.jpg"));
+            Assert.Equal(entryName, imageNames[1]);
+            Assert.Contains(entryName, imageNames[2]);
+            Assert.Equal(4, imageNames.Distinct().Count());
             Assert.Equal(imageNames, images);
 
             HtmlToXamlConverter.ConvertHtmlToXaml("<p><img src=\"b.gif\"></p>", true);

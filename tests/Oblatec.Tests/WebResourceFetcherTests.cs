@@ -55,12 +55,12 @@ namespace Oblatec.Tests
                 });
 
                 var noProxy = (string)StringResources.StringLookup.n8nXKF5fEt(2008);
-                var text = Fetch($"http://127.0.0.1:{port}/login", noProxy, "Email", "a&b=c کتاب", "Version", "1");
+                var text = Fetch($"http://127.0.0.1:{port}/login", noProxy, "FelhasználóNév", "a&b=c کتاب", "Version", "1");
                 server.Wait(5000);
 
                 Assert.Equal("{\"Result\":\"ok\"}", text);
-                Assert.Equal("Email=" + HttpUtility.UrlEncode("a&b=c کتاب") + "&Version=1", body);
-                Assert.Equal("a&b=c کتاب", HttpUtility.ParseQueryString(body)["Email"]);
+                Assert.Equal("FelhasználóNév=" + HttpUtility.UrlEncode("a&b=c کتاب") + "&Version=1", body);
+                Assert.Equal("a&b=c کتاب", HttpUtility.ParseQueryString(body)["FelhasználóNév"]);
             }
         }
 

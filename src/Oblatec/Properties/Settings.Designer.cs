@@ -144,18 +144,6 @@ namespace Oblatec.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("#FFFEF3,#000000")]
-        public string BackColor {
-            get {
-                return ((string)(this["BackColor"]));
-            }
-            set {
-                this["BackColor"] = value;
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("#FFFEF3|#000000")]
         public string ColorTheme {
             get {
