@@ -42,8 +42,8 @@ namespace Http
             try
             {
                 // Besides the fixed modes, this setting holds "host;port" or
-                // "host;port;user;password". A string with no ';' leaves the request's default
-                // proxy in place.
+                // "host;port;user;password", where the password may hold ';' itself. A string with
+                // no ';' leaves the request's default proxy in place.
                 string conn = Oblatec.Properties.Settings.Default.Connection;
 
                 if (conn == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
@@ -60,7 +60,7 @@ namespace Http
                     }
                     else
                     {
-                        string[] conntemp = conn.Split(';');
+                        string[] conntemp = conn.Split(new char[] { ';' }, 4);
 
                         if (conntemp.Length > 1)
                         {
@@ -68,8 +68,8 @@ namespace Http
                             // returns the fallback text.
                             WebProxy wp = new WebProxy(conntemp[0], int.Parse(conntemp[1]));
                             wp.UseDefaultCredentials = false;
-                            // Credentials are set only when exactly four parts are given. Three or
-                            // five parts give a proxy without credentials.
+                            // Credentials are set only when four parts are given. Three parts give
+                            // a proxy without credentials.
                             if (conntemp.Length == 4)
                             {
                                 wp.Credentials = new NetworkCredential(conntemp[2], conntemp[3]);

@@ -31,9 +31,9 @@ namespace Oblatec {
             {
                 // Any stored value other than the automatic, system or no-proxy value is read as a
                 // manual proxy in the form address;port;user;password, the same order SaveSettings
-                // writes.
+                // writes. The password is last, so any ';' in it stays in it.
                 RadioSocks5.IsChecked = true;
-                var lists = list.Split(';');
+                var lists = list.Split(new char[] { ';' }, 4);
                 TxtProxyIp.Text = lists[0];
                 if (lists.Length > 1)
                     TxtPort.Text = lists[1];

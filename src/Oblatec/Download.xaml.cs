@@ -71,11 +71,11 @@ namespace Oblatec
                     {
                         // Expected format is host;port or host;port;user;password; with a single
                         // field no proxy is assigned and the default is kept.
-                        proxy = Settings.Default.Connection.Split(new Char[] { ';' });
+                        proxy = Settings.Default.Connection.Split(new Char[] { ';' }, 4);
                         if (proxy.Length > 1)
                         {
-                            // A non-numeric port throws here, and the empty catch below then
-                            // leaves the download unstarted.
+                            // A non-numeric port throws here, and the catch below then tells the
+                            // user and closes the window.
                             item = new WebProxy(proxy[0], int.Parse(proxy[1]));
                             item.UseDefaultCredentials = false;
                             if (proxy.Length == 4)
@@ -92,6 +92,8 @@ namespace Oblatec
             }
             catch
             {
+                MessageBox.Show("خطا در هنگام دانلود توسط اینترنت بوجود آمده است", "خطا", MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
+                this.Close();
             }
         }
         private string GetEbookPath()

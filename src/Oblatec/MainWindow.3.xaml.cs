@@ -241,7 +241,7 @@ namespace Oblatec
                     CurrentDocument.MouseMove += new MouseEventHandler(SimulateMouseClick);
                     FlowDocumentReader1.Selection.Changed += new EventHandler(OnReaderSelectionChanged);
                 }
-                catch (Exception ex2)
+                catch (Exception)
                 {
                     fs.Flush();
                     fs.Close();
@@ -249,9 +249,9 @@ namespace Oblatec
                     memoryStream.Close();
                     zs.Flush();
                     zs.Close();
-                    // After this catch, the same Close calls below run again on the already closed
-                    // streams.
-                    ReportError(string.Concat(new object[] { "Date = ", de9DCemgRB, " Book Name = ", CurrentBookId, " ERROR = ", ex2.Message }));
+                    // The outer catch reports the failure once and hides the reader; the Close
+                    // calls below are not reached.
+                    throw;
                 }
 
                 fs.Flush();
@@ -263,6 +263,8 @@ namespace Oblatec
             }
             catch (Exception ex)
             {
+                // The book file is released whatever failed after it was opened.
+                fs?.Close();
                 // report error
                 MessageBox.Show(Constants.CantDataFile, Constants.ServerErrors, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
 

@@ -75,7 +75,8 @@ namespace Oblatec
         {
             if (e.Uri.OriginalString.StartsWith("bookmark."))
             {
-                Process.Start(e.Uri.OriginalString);
+                // Such a link is a web address without its scheme, and only as one is it opened.
+                OpenInBrowser("http://" + e.Uri.OriginalString);
             }
             else
             {

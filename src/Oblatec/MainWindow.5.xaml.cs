@@ -97,7 +97,7 @@ namespace Oblatec
                     var t = (CheckForUpdateResult)s.ReadObject(ms);
                     // The announcement shows only if its id is not yet in the saved list, so each
                     // one appears at most once after it is accepted.
-                    if (t.sm == (string)BoxInt(2008) && GetMessagesList(GetSettings()).IndexOf(t.mi) == -1)
+                    if (t.sm == (string)BoxInt(2008) && !GetMessagesList(GetSettings()).Split(new[] { (string)BoxInt(3658) }, StringSplitOptions.None).Contains(t.mi))
                     {
                         // A missing or unknown button or icon name falls back to OK and no icon
                         // through the two parsers below.
@@ -108,7 +108,7 @@ namespace Oblatec
                         {
                             var settings = GetSettings();
                             // Ids are appended with a separator, so the list grows with every
-                            // accepted announcement and IndexOf matches by substring.
+                            // accepted announcement and is split on it to match whole ids.
                             SetMessagesList(settings, GetMessagesList(settings) + t.mi + (string)BoxInt(3658));
                             if (t.mu != "")
                                 OpenInBrowser(t.mu);

@@ -49,7 +49,7 @@ namespace Oblatec
 
                 case Constants.BANAFSH_EP:
                     {
-                        ApplyColorTheme("#200033", "#000000", false);
+                        ApplyColorTheme("#200033", "#F8F8FF", false);
                         break;
                     }
             }

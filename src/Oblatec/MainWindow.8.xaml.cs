@@ -87,7 +87,7 @@ namespace Oblatec
             return;
             case 22:
             this.TxtSearch = ((System.Windows.Controls.TextBox)(target));
-            this.TxtSearch.KeyDown += new System.Windows.Input.KeyEventHandler(this.OnSearchKeyDown);
+            this.TxtSearch.KeyUp += new System.Windows.Input.KeyEventHandler(this.OnSearchKeyDown);
             return;
             case 23:
             this.BtnSearch = ((System.Windows.Controls.Button)(target));

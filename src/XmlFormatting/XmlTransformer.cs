@@ -178,10 +178,10 @@ internal static class XmlTransformer
         {
             double number;
             // Each comma-separated piece is rounded up, so "2.1" becomes "3" and "-2.5" becomes
-            // "-2". A piece that does not parse is replaced by a fixed fallback string. The parse
-            // uses the current culture, so a decimal comma or point is read differently depending
-            // on the machine.
-            parts[index] = double.TryParse(parts[index], out number) ? Ceiling(number).ToString() : (string)ResolveString(2008);
+            // "-2". A piece that does not parse is replaced by a fixed fallback string. Numbers are
+            // read and written with the invariant culture, so the decimal point means the same on
+            // every machine.
+            parts[index] = double.TryParse(parts[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number) ? Ceiling(number).ToString(System.Globalization.CultureInfo.InvariantCulture) : (string)ResolveString(2008);
         }
         switch (parts.Length)
         {
@@ -277,6 +277,13 @@ internal static class XmlTransformer
                     contentStarted = true;
                     break;
             }
+        }
+        // An element whose content is only whitespace or skipped children still gets the gathered
+        // style before its end tag.
+        if (writer != null && !contentStarted && GetLength(style) > 0)
+        {
+            WriteAttribute(writer, ResolveString(18282), style.ToString());
+            RemoveChars(style, 0, GetLength(style));
         }
     }
 

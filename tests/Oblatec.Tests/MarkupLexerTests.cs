@@ -36,5 +36,41 @@ namespace Oblatec.Tests
                 "Text:Tom & \u0627", "Comment:note", "CloseTag:", "Name:p", "TagEnd:>", "EndOfInput:"
             }, tokens);
         }
+
+        [Fact]
+        public void KeepsReferencesItCannotDecodeAsText()
+        {
+            var lexer = new MarkupLexer("AT&T &#65 &#x41; &bogus; &lt;");
+
+            lexer.ParseMarkup();
+
+            Assert.Equal("AT&T &#65 &#x41; &bogus; <", lexer.Text);
+        }
+
+        [Fact]
+        public void SkipsSectionsInsideTagsAndStopsAtTheEndOfInput()
+        {
+            var tag = new MarkupLexer("<p <![CDATA[x]]> id=y");
+            tag.ParseMarkup();
+            tag.ParseDeclaration();
+            tag.ParseDeclaration();
+            Assert.Equal("Name:id", tag.Kind + ":" + tag.Text);
+            tag.ParseAssignment();
+            tag.ParseQuotedValue();
+            tag.ParseDeclaration();
+            Assert.Equal(NameField.EndOfInput, tag.Kind);
+
+            var unclosedTag = new MarkupLexer("<p  ");
+            unclosedTag.ParseMarkup();
+            unclosedTag.ParseDeclaration();
+            unclosedTag.ParseDeclaration();
+            Assert.Equal(NameField.EndOfInput, unclosedTag.Kind);
+
+            var comment = new MarkupLexer("<!--open");
+            comment.ParseMarkup();
+            Assert.Equal("Comment:open", comment.Kind + ":" + comment.Text);
+            comment.ParseMarkup();
+            Assert.Equal(NameField.EndOfInput, comment.Kind);
+        }
     }
 }

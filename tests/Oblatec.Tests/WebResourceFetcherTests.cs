@@ -96,12 +96,12 @@ namespace Oblatec.Tests
                     Answer(second, 200, "via proxy");
                 });
 
-                var text = Fetch("http://books.oblatec.test/login", $"127.0.0.1;{port};reader;secret", "Protocol", "B3X");
+                var text = Fetch("http://books.oblatec.test/login", $"127.0.0.1;{port};reader;se;cret", "Protocol", "B3X");
                 proxy.Wait(5000);
 
                 Assert.Equal("via proxy", text);
                 Assert.Equal("http://books.oblatec.test/login", target);
-                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("reader:secret")), credentials);
+                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("reader:se;cret")), credentials);
             }
         }
     }

@@ -23,6 +23,8 @@ namespace Markup.Lexing
 
         private bool _isEscaped;
 
+        private string _putBack = "";
+
         private object _buffer;
 
         private NameField _kind;
@@ -180,13 +182,12 @@ namespace Markup.Lexing
         internal void ParseDeclaration()
         {
             TruncateBuffer(_buffer, 0);
+            SkipIgnorable();
             if (IsEndOfInput)
             {
                 _kind = NameField.EndOfInput;
                 return;
             }
-
-            SkipIgnorable();
 
             if (Current == '>' && !IsEscaped)
             {
@@ -299,16 +300,19 @@ namespace Markup.Lexing
             }
 
             // For "&#65;" the digits give code = 65, and Current becomes 'A' with _isEscaped set.
-            // There are at most seven digits, and hexadecimal "&#x" is not read as digits.
+            // There are at most seven digits, and hexadecimal "&#x" is not read as digits, so it
+            // stays text like any reference without its ';'.
             if (_nextChar == '#')
             {
                 int code = 0;
+                string read = "#";
                 ReadNext();
                 // '0' is 48, so each step adds one decimal digit to code. With seven digits code
                 // cannot overflow an int, but casting it to char keeps only the low 16 bits.
                 for (int i = 0; i < 7 && IsDigit(_nextChar); i++)
                 {
                     code = 10 * code + (_next - 48);
+                    read += _nextChar;
                     ReadNext();
                 }
 
@@ -321,10 +325,7 @@ namespace Markup.Lexing
                 }
                 else
                 {
-                    _currentChar = _nextChar;
-                    _current = _next;
-                    ReadNext();
-                    _isEscaped = false;
+                    PutBack(read);
                 }
                 return;
             }
@@ -355,23 +356,37 @@ namespace Markup.Lexing
                 }
                 else
                 {
-                    _currentChar = _nextChar;
-                    _current = _next;
-                    ReadNext();
-                    _isEscaped = false;
+                    PutBack(name + ";");
                 }
             }
             else
             {
-                _currentChar = _nextChar;
-                _current = _next;
-                ReadNext();
-                _isEscaped = false;
+                PutBack(name);
             }
+        }
+
+        /// <summary>
+        /// Current stays a literal '&amp;' when what follows it is no reference that can be decoded,
+        /// and the characters read after it come again as text.
+        /// </summary>
+        private void PutBack(string read)
+        {
+            _putBack = read.Substring(1) + (_next == -1 ? "" : _nextChar.ToString()) + _putBack;
+            _next = read[0];
+            _nextChar = read[0];
+            _isEscaped = false;
         }
 
         private void ReadNext()
         {
+            // Characters put back after an '&' come first.
+            if (_putBack.Length > 0)
+            {
+                _next = _putBack[0];
+                _putBack = _putBack.Substring(1);
+                _nextChar = (char)_next;
+                return;
+            }
             // Once the reader returns -1, _next stays -1 and no more reads happen.
             if (_next == -1)
             {
@@ -397,6 +412,11 @@ namespace Markup.Lexing
                         // CDATA ends at "]]>", which is found with _previousChar, Current and
                         // _nextChar.
                         while (!IsEndOfInput && !(_previousChar == ']' && Current == ']' && _nextChar == '>'))
+                        {
+                            Advance();
+                        }
+                        // Steps from the second ']' onto the '>', which is passed below.
+                        if (!IsEndOfInput)
                         {
                             Advance();
                         }
@@ -474,8 +494,8 @@ namespace Markup.Lexing
         }
 
         /// <summary>
-        /// Comment text is kept. It ends at "--&gt;" or at "!&gt;", and a single "--" not followed
-        /// by '&gt;' adds one '-' and goes on.
+        /// Comment text is kept. It ends at "--&gt;", at "!&gt;" or at the end of the input, and a
+        /// single "--" not followed by '&gt;' adds one '-' and goes on.
         /// </summary>
         private void ParseComment()
         {
@@ -486,7 +506,7 @@ namespace Markup.Lexing
             Advance();
             Advance();
 
-            while (true)
+            while (!IsEndOfInput)
             {
                 if (IsEndOfInput
                     || (Current == '-' && _nextChar == '-')

@@ -255,9 +255,9 @@ namespace Oblatec.uc
             {
                 var menuItem = base.Items[itemID] as FrameworkElement;
 
-                // This check runs before the Skip test, so any later item whose Value is at least
-                // the first unskipped item's Value can become lastItem, even a skipped one.
-                if (firstItem != null && (double)menuItem.GetValue(ValueProperty) >= (double)firstItem.GetValue(ValueProperty))
+                // Any later unskipped item whose Value is at least the first unskipped item's Value
+                // can become lastItem.
+                if (firstItem != null && !(bool)menuItem.GetValue(SkipProperty) && (double)menuItem.GetValue(ValueProperty) >= (double)firstItem.GetValue(ValueProperty))
                 {
                     lastItem = menuItem;
                 }
@@ -301,12 +301,18 @@ namespace Oblatec.uc
             // items, so its track runs alongside them.
             TrackSlider.Margin = new Thickness(0, topMargin, 0, botMargin);
 
+            // Every pass builds the ticks and their values afresh from the current layout.
+            TrackSlider.Ticks.Clear();
+            MarginSteps.Clear();
+
             for (int itemID = 0; itemID < base.Items.Count; itemID++)
             {
                 var menuItem = base.Items[itemID] as FrameworkElement;
 
                 if (menuItem is MenuItem)
                 {
+                    // Removed first, so the handler stays subscribed once however many passes run.
+                    ((MenuItem)menuItem).Click -= MenuItem_Click;
                     ((MenuItem)menuItem).Click += MenuItem_Click;
                 }
 
@@ -328,8 +334,8 @@ namespace Oblatec.uc
                 // Maps the item's centre onto a 0 to 1000 slider scale, where the first item's
                 // centre is 0 and the last item's centre is 1000. For example, with firstCenter
                 // 20, lastCenter 120 and an item whose slot spans 60 to 80, the tick is 1000 * (60
-                // - 20 + 10) / 100 = 500.
-                var tick = 1000d * (itemBounds.Top - firstCenter + itemBounds.Height / 2d) / (lastCenter - firstCenter);
+                // - 20 + 10) / 100 = 500. A single usable item has its tick at 0.
+                var tick = lastCenter == firstCenter ? 0d : 1000d * (itemBounds.Top - firstCenter + itemBounds.Height / 2d) / (lastCenter - firstCenter);
 
                 if (TrackSlider.Ticks.Count > 0)
                 {
