@@ -14,7 +14,7 @@ namespace CipherHelpers
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static byte[] SerializeToBytes(object source)
+        public static byte[] ReadAllBytes(object source)
         {
             MemoryStream buffer = new MemoryStream();
             try
@@ -42,21 +42,21 @@ namespace CipherHelpers
             // A new RijndaelCrypt is built from the key on every call, so no cipher state is
             // shared between calls. The key must be a string, or the cast throws.
             RijndaelCrypt crypt = new RijndaelCrypt((string)key);
-            return (string)Encrypt2(crypt, text);
+            return (string)EncryptWith(crypt, text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string DecryptText(object text, object key)
         {
             RijndaelCrypt crypt = new RijndaelCrypt((string)key);
-            return (string)Decrypt2(crypt, text);
+            return (string)DecryptWith(crypt, text);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] DecryptFile(object data, object key)
         {
             RijndaelCrypt crypt = new RijndaelCrypt((string)key);
-            return (byte[])DecryptFile2(crypt, data);
+            return (byte[])DecryptFileWith(crypt, data);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -126,11 +126,11 @@ namespace CipherHelpers
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DisposeObject(object value) => ((IDisposable)value).Dispose();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object Encrypt2(object crypt, object text) => ((RijndaelCrypt)crypt).Encrypt((string)text);
+        internal static object EncryptWith(object crypt, object text) => ((RijndaelCrypt)crypt).Encrypt((string)text);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object Decrypt2(object crypt, object text) => ((RijndaelCrypt)crypt).Decrypt((string)text);
+        internal static object DecryptWith(object crypt, object text) => ((RijndaelCrypt)crypt).Decrypt((string)text);
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object DecryptFile2(object crypt, object data) => ((RijndaelCrypt)crypt).DecryptFile((byte[])data);
+        internal static object DecryptFileWith(object crypt, object data) => ((RijndaelCrypt)crypt).DecryptFile((byte[])data);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetLength(object text) => ((string)text).Length;
         [MethodImpl(MethodImplOptions.NoInlining)]

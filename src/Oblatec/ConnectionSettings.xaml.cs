@@ -12,35 +12,35 @@ namespace Oblatec {
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            var list = Settings.Default.Connection;
+            var connection = Settings.Default.Connection;
             // A missing or empty setting is saved as the no-proxy value at once, so the default
             // holds even if the dialog is cancelled.
-            if (string.IsNullOrEmpty(list))
+            if (string.IsNullOrEmpty(connection))
             {
                 Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2008);
                 Settings.Default.Save();
-                RadioSocks4.IsChecked = true;
+                RadioNoProxy.IsChecked = true;
             }
-            else if (list == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
-                RadioDirect.IsChecked = true;
-            else if (list == (string)StringResources.StringLookup.n8nXKF5fEt(2014))
-                RadioHttp.IsChecked = true;
-            else if (list == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
-                RadioSocks4.IsChecked = true;
+            else if (connection == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
+                RadioAutomatic.IsChecked = true;
+            else if (connection == (string)StringResources.StringLookup.n8nXKF5fEt(2014))
+                RadioSystem.IsChecked = true;
+            else if (connection == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
+                RadioNoProxy.IsChecked = true;
             else
             {
                 // Any stored value other than the automatic, system or no-proxy value is read as a
                 // manual proxy in the form address;port;user;password, the same order SaveSettings
                 // writes. The password is last, so any ';' in it stays in it.
-                RadioSocks5.IsChecked = true;
-                var lists = list.Split(new char[] { ';' }, 4);
-                TxtProxyIp.Text = lists[0];
-                if (lists.Length > 1)
-                    TxtPort.Text = lists[1];
-                if (lists.Length > 2)
-                    TxtUsername.Text = lists[2];
-                if (lists.Length > 3)
-                    TxtPassword.Password = lists[3];
+                RadioManual.IsChecked = true;
+                var parts = connection.Split(new char[] { ';' }, 4);
+                TxtProxyIp.Text = parts[0];
+                if (parts.Length > 1)
+                    TxtPort.Text = parts[1];
+                if (parts.Length > 2)
+                    TxtUsername.Text = parts[2];
+                if (parts.Length > 3)
+                    TxtPassword.Password = parts[3];
             }
         }
 
@@ -61,11 +61,11 @@ namespace Oblatec {
         private void SaveSettings()
         {
             var isValid = true;
-            if (RadioDirect.IsChecked == true)
+            if (RadioAutomatic.IsChecked == true)
                 Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2002);
-            else if (RadioHttp.IsChecked == true)
+            else if (RadioSystem.IsChecked == true)
                 Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2014);
-            else if (RadioSocks4.IsChecked == true)
+            else if (RadioNoProxy.IsChecked == true)
                 Settings.Default.Connection = (string)StringResources.StringLookup.n8nXKF5fEt(2008);
             else
                 if (string.IsNullOrEmpty(TxtProxyIp.Text))
@@ -101,7 +101,7 @@ namespace Oblatec {
         {
             // The manual fields are enabled only while the manual proxy option is checked; every
             // option shares this handler.
-            if (RadioSocks5.IsChecked != true)
+            if (RadioManual.IsChecked != true)
             {
                 TxtProxyIp.IsEnabled = false;
                 TxtPort.IsEnabled = false;

@@ -6,13 +6,13 @@ namespace Oblatec
     /// </summary>
     public static class Constants
     {
-        public const string GHVAH_EP = "قهوه‌ای";
-        public const string AEEL_EP = "کاغذی";
-        public const string ZARD_EP = "سبز تیره";
-        public const string ESFEHAN_EP = "اصفهانی";
-        public const string BANAFSH_EP = "بنفش";
+        public const string BROWN_THEME = "قهوه‌ای";
+        public const string PAPER_THEME = "کاغذی";
+        public const string DARK_GREEN_THEME = "سبز تیره";
+        public const string ISFAHAN_THEME = "اصفهانی";
+        public const string PURPLE_THEME = "بنفش";
 
-        public const string ADD_TABLE_OFF = "افزودن به فهرست";
+        public const string ADD_TO_LIST = "افزودن به فهرست";
 
         public const string SHARE_FIRST = "اشتراک در فیس‌بوک";
         public const string SHARE_FIRST_SUFFIX = "/Facebook";
@@ -23,11 +23,11 @@ namespace Oblatec
         public const string SHARE_FOURTH = "ارسال با ایمیل";
         public const string SHARE_FOURTH_SUFFIX = "/Email";
 
-        public const string HandDocument = "برای این کار باید به اینترنت متصل باشید.";
-        public const string ServerErrors = "خطا";
-        public const string CantDataFile = "فایل کتاب باز نشد. لطفا کتاب را دوباره دانلود کنید.";
-        public const string PathErrorBook = "خطا در باز کردن کتاب، نسخه ";
+        public const string NeedsInternet = "برای این کار باید به اینترنت متصل باشید.";
+        public const string ErrorCaption = "خطا";
+        public const string BookNotOpened = "فایل کتاب باز نشد. لطفا کتاب را دوباره دانلود کنید.";
+        public const string BookOpenErrorReport = "خطا در باز کردن کتاب، نسخه ";
         public const string BOOK = "کتاب";
-        public const string AllPages = "از ";
+        public const string PageCountPrefix = "از ";
     }
 }

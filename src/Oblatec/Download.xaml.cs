@@ -47,20 +47,20 @@ namespace Oblatec
         private void DownloadEbook()
         {
             string[] proxy;
-            string address = Settings.Default.Connection;
-            WebProxy item;
+            string connection = Settings.Default.Connection;
+            WebProxy webProxy;
             try
             {
                 // The setting holds the values that ConnectionSettings writes and
                 // WebResourceFetcher.FetchContent reads: no proxy (or nothing saved yet), the
                 // system's proxy, automatic, or a manual proxy.
-                if (address == "" || address == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
+                if (connection == "" || connection == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
                 {
                     webClient.Proxy = null;
                 }
-                else if (address != (string)StringResources.StringLookup.n8nXKF5fEt(2014))
+                else if (connection != (string)StringResources.StringLookup.n8nXKF5fEt(2014))
                 {
-                    if (address == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
+                    if (connection == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
                     {
                         webClient.Proxy = new WebProxy()
                         {
@@ -76,13 +76,13 @@ namespace Oblatec
                         {
                             // A non-numeric port throws here, and the catch below then tells the
                             // user and closes the window.
-                            item = new WebProxy(proxy[0], int.Parse(proxy[1]));
-                            item.UseDefaultCredentials = false;
+                            webProxy = new WebProxy(proxy[0], int.Parse(proxy[1]));
+                            webProxy.UseDefaultCredentials = false;
                             if (proxy.Length == 4)
                             {
-                                item.Credentials = new NetworkCredential(proxy[2], proxy[3]);
+                                webProxy.Credentials = new NetworkCredential(proxy[2], proxy[3]);
                             }
-                            webClient.Proxy = item;
+                            webClient.Proxy = webProxy;
                         }
                     }
                 }

@@ -58,7 +58,7 @@ namespace Oblatec
         private readonly BackgroundWorker SyncWorker = new BackgroundWorker();
         private readonly BackgroundWorker UpdateWorker = new BackgroundWorker();
         private readonly BackgroundWorker ReportWorker = new BackgroundWorker();
-        private readonly BackgroundWorker pageCountWorker = new BackgroundWorker();
+        private readonly BackgroundWorker restorePageWorker = new BackgroundWorker();
 
         private string searchText;
         private int retryCount;
@@ -77,7 +77,7 @@ namespace Oblatec
         private string D5TDNJar7p;
         private string CacheKey;
         // The program's version.
-        private string de9DCemgRB;
+        private string AppVersion;
         private string PendingUrl;
 
         public MainWindow()
@@ -91,11 +91,11 @@ namespace Oblatec
             AddWorkerCompletedHandler(SyncWorker, new RunWorkerCompletedEventHandler(OnSyncCompleted));
             AddWorkerDoWorkHandler(UpdateWorker, new DoWorkEventHandler(FetchUpdateInfo));
             AddWorkerCompletedHandler(UpdateWorker, new RunWorkerCompletedEventHandler(OnCheckForUpdateCompleted));
-            AddWorkerDoWorkHandler(ReportWorker, new DoWorkEventHandler(FetchRemoteText));
-            AddWorkerDoWorkHandler(pageCountWorker, new DoWorkEventHandler(Worker_DoWork));
-            AddWorkerCompletedHandler(pageCountWorker, new RunWorkerCompletedEventHandler(Worker_RunWorkerCompleted));
+            AddWorkerDoWorkHandler(ReportWorker, new DoWorkEventHandler(SendErrorReport));
+            AddWorkerDoWorkHandler(restorePageWorker, new DoWorkEventHandler(RestorePageWorker_DoWork));
+            AddWorkerCompletedHandler(restorePageWorker, new RunWorkerCompletedEventHandler(RestorePageWorker_RunWorkerCompleted));
 
-            de9DCemgRB = GetAssemblyVersion(GetAssemblyName(GetExecutingAssembly())).ToString();
+            AppVersion = GetAssemblyVersion(GetAssemblyName(GetExecutingAssembly())).ToString();
 
             // Settings of an earlier version are carried over once, before the window is placed.
             var settings = GetSettings();
@@ -142,7 +142,7 @@ namespace Oblatec
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            RefreshDocumentView();
+            SaveReadingState();
 
             var settings = GetSettings();
             SetWindowLocation(settings, new Point(GetWindowLeft(this), GetWindowTop(this)));
@@ -191,12 +191,12 @@ namespace Oblatec
                         var book = new BookData();
                         SetBookTypeId(book, ParseInt(result.BookTypeId));
                         SetEbookId(book, ParseInt(result.EbookId));
-                        SetBookTitle(book, GetItemAt(result.BookTitle, 60));
+                        SetBookTitle(book, TruncateToWordLimit(result.BookTitle, 60));
                         SetAuthorName(book, result.AuthorName);
                         SetStatus(book, result.Status);
                         SetFileUrl(book, result.FileUrl);
                         SetFileName(book, GetFileNameFromPath(result.FileUrl));
-                        SetDkValue(book, result.Dk);
+                        SetDescription(book, result.Dk);
                         SetLanguage(book, result.Language);
                         SetTotalPage(book, ParseToInt32(result.TotalPage));
                         SetImageAddress(book, result.ImageAddress);
@@ -207,7 +207,7 @@ namespace Oblatec
             }
             catch (Exception ex)
             {
-                ReportError((string)ConcatFourStrings(BoxInt(4290), de9DCemgRB, BoxInt(3658), GetExceptionMessage(ex)));
+                ReportError((string)ConcatFourStrings(BoxInt(4290), AppVersion, BoxInt(3658), GetExceptionMessage(ex)));
             }
 
             RefreshBookList();

@@ -23,20 +23,20 @@ namespace Oblatec
             try
             {
                 var fetcher = new WebResourceFetcher((string) BoxInt(2714));
-                InvokeWithTwoStrings(fetcher, BoxInt(2766), BoxInt(4276));
-                InvokeWithTwoStrings(fetcher, BoxInt(2790), GetRelatedValue(PageKeyPrefix,
+                AddFormField(fetcher, BoxInt(2766), BoxInt(4276));
+                AddFormField(fetcher, BoxInt(2790), EncryptText(PageKeyPrefix,
                     Enumerable.Aggregate<int, string>((IEnumerable<int>) GetSharedValue(), "",
                         (text, code) => text + (char) code)));
-                InvokeWithTwoStrings(fetcher, BoxInt(2802), GetRelatedValue(D5TDNJar7p,
+                AddFormField(fetcher, BoxInt(2802), EncryptText(D5TDNJar7p,
                     PageKeyPrefix + Enumerable.Aggregate<int, string>((IEnumerable<int>) GetSharedValue(), "",
                         (text, code) => text + (char) code)));
-                InvokeWithTwoStrings(fetcher, BoxInt(2810), GetRelatedValue(CacheKey,
+                AddFormField(fetcher, BoxInt(2810), EncryptText(CacheKey,
                     PageKeyPrefix + Enumerable.Aggregate<int, string>((IEnumerable<int>) GetSharedValue(), "",
                         (text, code) => text + (char) code)));
-                InvokeWithTwoStrings(fetcher, BoxInt(2818), (string) BoxInt(2824) + de9DCemgRB);
+                AddFormField(fetcher, BoxInt(2818), (string) BoxInt(2824) + AppVersion);
 
                 // Get the result of the request
-                var result = (string) GetCurrentValue(fetcher);
+                var result = (string) FetchContent(fetcher);
                 // One response value means the session has expired; it maps to the result that
                 // clears the list and asks for a login again.
                 if (result == (string) BoxInt(3690))
@@ -63,7 +63,7 @@ namespace Oblatec
                 // The result is set before ReportError so the completion handler still shows the
                 // error box even if reporting throws.
                 e.Result = BoxInt(2956);
-                ReportError((string) BoxInt(4290) + de9DCemgRB
+                ReportError((string) BoxInt(4290) + AppVersion
                             + BoxInt(3658) + GetExceptionMessage(ex));
             }
 
@@ -132,25 +132,25 @@ namespace Oblatec
             string bookId = "";
             try
             {
-                var btn_440 = e.OriginalSource as Button;
+                var button = e.OriginalSource as Button;
                 // A click on a button without a CommandParameter throws here and is reported with
                 // an empty book id.
-                bookId = btn_440.CommandParameter.ToString();
+                bookId = button.CommandParameter.ToString();
                 // Codes are compared without regard to case; if several books match, the last one
                 // wins.
-                var bookToContine = Books
+                var bookToContinue = Books
                     .Where(s => s.EbookId.ToString().ToLower() == bookId.ToLower())
                     .LastOrDefault();
 
-                if (bookToContine != null)
+                if (bookToContinue != null)
                 {
-                    LvBooks.SelectedItem = bookToContine;
-                    OpenBook(bookToContine);
+                    LvBooks.SelectedItem = bookToContinue;
+                    OpenBook(bookToContinue);
                 }
             }
             catch (Exception ex)
             {
-                ReportError((string) BoxInt(4468) + de9DCemgRB
+                ReportError((string) BoxInt(4468) + AppVersion
                             + BoxInt(4494) + bookId
                             + BoxInt(3872) + GetExceptionMessage(ex));
             }
@@ -256,7 +256,7 @@ namespace Oblatec
             }
             catch (Exception ex)
             {
-                ReportError((string) BoxInt(5004) + de9DCemgRB
+                ReportError((string) BoxInt(5004) + AppVersion
                             + BoxInt(4494) + GetBookId(book)
                             + BoxInt(3872) + GetExceptionMessage(ex));
             }

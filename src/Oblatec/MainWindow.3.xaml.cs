@@ -54,7 +54,7 @@ namespace Oblatec
                 fs = new FileStream(AppDataPath + BoxInt(2178) + GetBookFileName(bookData), FileMode.Open);
 
                 // convert file stream to memory stream
-                memoryStream = new MemoryStream(library.Base64.StreamToByteArray(library.Base64.Decompress(fs)));
+                memoryStream = new MemoryStream(library.GZipHelper.StreamToByteArray(library.GZipHelper.Decompress(fs)));
                 // The XOR key is the book's key decrypted with the numeric book id, the prefix, the
                 // cache key and the shared integers joined without separators. Changing any of these, or
                 // the order they are joined in, makes the zip unreadable.
@@ -235,10 +235,10 @@ namespace Oblatec
                     {
                     }
 
-                    CurrentDocument.MouseLeftButtonDown += new MouseButtonEventHandler(OnSecondPanelMouseDown);
-                    CurrentDocument.MouseRightButtonDown += new MouseButtonEventHandler(OnFirstPanelMouseDown);
-                    CurrentDocument.MouseLeftButtonUp += new MouseButtonEventHandler(SelectPageText);
-                    CurrentDocument.MouseMove += new MouseEventHandler(SimulateMouseClick);
+                    CurrentDocument.MouseLeftButtonDown += new MouseButtonEventHandler(OnDocumentMouseLeftButtonDown);
+                    CurrentDocument.MouseRightButtonDown += new MouseButtonEventHandler(OnDocumentMouseRightButtonDown);
+                    CurrentDocument.MouseLeftButtonUp += new MouseButtonEventHandler(CollapseLongSelection);
+                    CurrentDocument.MouseMove += new MouseEventHandler(ReleaseMouseButton);
                     FlowDocumentReader1.Selection.Changed += new EventHandler(OnReaderSelectionChanged);
                 }
                 catch (Exception)
@@ -266,9 +266,9 @@ namespace Oblatec
                 // The book file is released whatever failed after it was opened.
                 fs?.Close();
                 // report error
-                MessageBox.Show(Constants.CantDataFile, Constants.ServerErrors, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
+                MessageBox.Show(Constants.BookNotOpened, Constants.ErrorCaption, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
 
-                ReportError(string.Concat(new object[] { "Date = ", de9DCemgRB, " Book Name = ", CurrentBookId, " ERROR = ", ex.Message }));
+                ReportError(string.Concat(new object[] { "Date = ", AppVersion, " Book Name = ", CurrentBookId, " ERROR = ", ex.Message }));
 
                 HasEpub = false;
                 ClipboardMonitor.Stop();

@@ -40,21 +40,21 @@ namespace Oblatec
         void SaveViewingMode()
         {
             string mode = "ViewingModePage";
-            var ComparMode = FlowDocumentReader1.ViewingMode;
-            if (ComparMode == FlowDocumentReaderViewingMode.Page)
+            var viewingMode = FlowDocumentReader1.ViewingMode;
+            if (viewingMode == FlowDocumentReaderViewingMode.Page)
             {
                 mode = "ViewingModePage";
             }
-            else if (ComparMode == FlowDocumentReaderViewingMode.TwoPage)
+            else if (viewingMode == FlowDocumentReaderViewingMode.TwoPage)
             {
                 mode = "ViewingModeTwoPage";
             }
             Properties.Settings.Default.FdrViewingMode = mode;
             Properties.Settings.Default.Save();
         }
-        void HookHyperlinks(FlowDocument field)
+        void HookHyperlinks(FlowDocument document)
         {
-            var links = EnumerateDescendants(field).OfType<Hyperlink>();
+            var links = EnumerateDescendants(document).OfType<Hyperlink>();
             foreach (var item in links)
             {
                 item.RequestNavigate += OnRequestNavigate;
@@ -125,7 +125,7 @@ namespace Oblatec
             ApplySearch();
         }
 
-        private void OnSearchKeyDown(object sender, KeyEventArgs e)
+        private void OnSearchKeyUp(object sender, KeyEventArgs e)
         {
             ApplySearch();
         }
@@ -182,7 +182,7 @@ namespace Oblatec
             Process.Start("https://www.site.example/");
         }
 
-        private void OnBookPreviewClick(object sender, MouseButtonEventArgs e)
+        private void OnSyncImageClick(object sender, MouseButtonEventArgs e)
         {
             StartSync();
         }
@@ -191,7 +191,7 @@ namespace Oblatec
         #region -Closing-
         private void OnCloseBookClick(object sender, MouseButtonEventArgs e)
         {
-            RefreshDocumentView();
+            SaveReadingState();
             StopClipboardMonitor();
             HasEpub = false;
             HasPdf = false;
@@ -207,7 +207,7 @@ namespace Oblatec
 
 
         #region -small saving place system-
-        void RefreshDocumentView()
+        void SaveReadingState()
         {
             if (HasEpub)
             {
@@ -319,17 +319,17 @@ namespace Oblatec
         }
         #endregion
 
-        private void OnFirstPanelMouseDown(object sender, MouseButtonEventArgs e)
+        private void OnDocumentMouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
         }
 
-        private void OnSecondPanelMouseDown(object sender, MouseButtonEventArgs e)
+        private void OnDocumentMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
         }
 
-        private void SelectPageText(object sender, MouseButtonEventArgs e)
+        private void CollapseLongSelection(object sender, MouseButtonEventArgs e)
         {
             if (FlowDocumentReader1.Selection == null)
             {

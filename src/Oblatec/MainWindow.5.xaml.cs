@@ -28,13 +28,13 @@ namespace Oblatec
         /// <summary>
         /// Moves forward from the given TextPointer until i positions have been counted
         /// </summary>
-        static TextPointer FindTextPointer(object e, int i)
+        static TextPointer FindTextPointer(object start, int count)
         {
-            var hyperlinkStart = (TextPointer)e;
+            var hyperlinkStart = (TextPointer)start;
             var j = 0;
             // Stops after i counted positions or when the pointer runs out; a null start returns
             // null without counting.
-            while (j < i && hyperlinkStart != null)
+            while (j < count && hyperlinkStart != null)
             {
                 // A position counts only when the symbol behind it is text or nothing, so element
                 // boundaries are stepped over without being counted.
@@ -50,7 +50,7 @@ namespace Oblatec
             return hyperlinkStart;
         }
 
-        void SimulateMouseClick(object e, MouseEventArgs i)
+        void ReleaseMouseButton(object sender, MouseEventArgs e)
         {
             // Sends 0x0004 to MouseEvent only while the left button is held; nothing happens on a
             // plain move.
@@ -60,40 +60,40 @@ namespace Oblatec
         /// <summary>
         /// Deactive any default shortcut of keyboard for FlowDocumentReader
         /// </summary>
-        void HandleKeyboardShortcuts(object e, KeyEventArgs i)
+        void HandleKeyboardShortcuts(object sender, KeyEventArgs e)
         {
             // Checks the live key state rather than the event key, so Ctrl+C, Ctrl+X, Ctrl+P,
             // Ctrl+A and Print are swallowed whichever key fired the event.
             if (Keyboard.IsKeyDown(Key.Print)
                 || ((Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
                     && (Keyboard.IsKeyDown(Key.C) || Keyboard.IsKeyDown(Key.X) || Keyboard.IsKeyDown(Key.P) || Keyboard.IsKeyDown(Key.A))))
-                i.Handled = true;
+                e.Handled = true;
         }
         /// <summary>
         /// When Oblatec started for check new update,we call this BackgroundWorker
         /// </summary>
-        void FetchUpdateInfo(object e, DoWorkEventArgs i)
+        void FetchUpdateInfo(object sender, DoWorkEventArgs e)
         {
             try
             {
-                var x = new WebResourceFetcher((string)BoxInt(2714));
-                InvokeWithTwoStrings(x, BoxInt(2766), BoxInt(7802));
-                InvokeWithTwoStrings(x, BoxInt(2818), (string)BoxInt(2824) + de9DCemgRB);
-                i.Result = GetCurrentValue(x);
+                var fetcher = new WebResourceFetcher((string)BoxInt(2714));
+                AddFormField(fetcher, BoxInt(2766), BoxInt(7802));
+                AddFormField(fetcher, BoxInt(2818), (string)BoxInt(2824) + AppVersion);
+                e.Result = FetchContent(fetcher);
             }
-            catch (Exception ex) { ReportError((string)BoxInt(7812) + de9DCemgRB + (string)BoxInt(3658) + ex.Message); }
+            catch (Exception ex) { ReportError((string)BoxInt(7812) + AppVersion + (string)BoxInt(3658) + ex.Message); }
         }
         /// <summary>
         /// When Oblatec started for check new update,this method deserializing BackgroundWorker result
         /// </summary>
-        void OnCheckForUpdateCompleted(object e, RunWorkerCompletedEventArgs i)
+        void OnCheckForUpdateCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {
-                if (i.Result != null)
+                if (e.Result != null)
                 {
                     var s = new DataContractJsonSerializer(typeof(CheckForUpdateResult));
-                    var ms = new MemoryStream(Encoding.UTF8.GetBytes(i.Result.ToString()));
+                    var ms = new MemoryStream(Encoding.UTF8.GetBytes(e.Result.ToString()));
                     var t = (CheckForUpdateResult)s.ReadObject(ms);
                     // The announcement shows only if its id is not yet in the saved list, so each
                     // one appears at most once after it is accepted.
@@ -114,7 +114,7 @@ namespace Oblatec
                                 OpenInBrowser(t.mu);
                         }
                     }
-                    else if (t.savm == (string)BoxInt(2008) && t.av != de9DCemgRB)
+                    else if (t.savm == (string)BoxInt(2008) && t.av != AppVersion)
                     {
                         var avmc = MessageBox.Show(t.avmc, t.avmt,
                             MessageBoxButton.YesNo, MessageBoxImage.Exclamation,
@@ -132,7 +132,7 @@ namespace Oblatec
                         // clicks the notice.
                         PendingUrl = t.mlu;
                     }
-                    else if (t.savml == (string)BoxInt(2008) && t.av != de9DCemgRB)
+                    else if (t.savml == (string)BoxInt(2008) && t.av != AppVersion)
                     {
                         LblMessege.Visibility = Visibility.Visible;
                         TbMessege.Text = t.avmlt;
@@ -140,19 +140,19 @@ namespace Oblatec
                     }
                 }
             }
-            catch (Exception ex) { ReportError((string)BoxInt(7838) + de9DCemgRB + (string)BoxInt(3658) + ex.Message); }
+            catch (Exception ex) { ReportError((string)BoxInt(7838) + AppVersion + (string)BoxInt(3658) + ex.Message); }
         }
-        MessageBoxButton ParseMessageButtons(string messageBoxButon)
+        MessageBoxButton ParseMessageButtons(string messageBoxButton)
         {
-            if (messageBoxButon == null)
+            if (messageBoxButton == null)
                 return MessageBoxButton.OK;
-            if (messageBoxButon == (string)BoxInt(7864))
+            if (messageBoxButton == (string)BoxInt(7864))
                 return MessageBoxButton.OK;
-            if (messageBoxButon == (string)BoxInt(7872))
+            if (messageBoxButton == (string)BoxInt(7872))
                 return MessageBoxButton.OKCancel;
-            if (messageBoxButon == (string)BoxInt(7892))
+            if (messageBoxButton == (string)BoxInt(7892))
                 return MessageBoxButton.YesNo;
-            if (messageBoxButon == (string)BoxInt(7906))
+            if (messageBoxButton == (string)BoxInt(7906))
                 return MessageBoxButton.YesNoCancel;
             return MessageBoxButton.OK;
         }
@@ -176,7 +176,7 @@ namespace Oblatec
         /// <summary>
         /// Run DefaultBrowser if somone have clicked button in Oblatec
         /// </summary>
-        void OnLinkMouseUp(object e, MouseButtonEventArgs i)
+        void OnLinkMouseUp(object sender, MouseButtonEventArgs e)
         {
             OpenInBrowser(PendingUrl);
         }
@@ -193,15 +193,15 @@ namespace Oblatec
         /// <summary>
         /// Send Oblatec error message
         /// </summary>
-        /// <param name="messege">The error messege </param>
-        void ReportError(string messege)
+        /// <param name="message">The error message </param>
+        void ReportError(string message)
         {
             // Without a network the report is dropped, not queued.
             if (!IsNetworkAvailable())
                 return;
             // While a report is already running, any new one is discarded rather than waiting.
             if (!ReportWorker.IsBusy)
-                ReportWorker.RunWorkerAsync(GetRelatedValue(messege, Enumerable.Aggregate((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLetter)));
+                ReportWorker.RunWorkerAsync(EncryptText(message, Enumerable.Aggregate((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLetter)));
         }
         /// <summary>
         /// Check for Oblatec Version
@@ -212,17 +212,17 @@ namespace Oblatec
                 return;
             // A check that starts while another is still running is skipped.
             if (!UpdateWorker.IsBusy)
-                UpdateWorker.RunWorkerAsync((string)BoxInt(2824) + de9DCemgRB);
+                UpdateWorker.RunWorkerAsync((string)BoxInt(2824) + AppVersion);
         }
 
-        void FetchRemoteText(object e, DoWorkEventArgs i)
+        void SendErrorReport(object sender, DoWorkEventArgs e)
         {
             try
             {
                 // The argument is encoded before it is joined to the address so it cannot change
                 // the query structure.
-                var request = (HttpWebRequest)WebRequest.Create((string)BoxInt(8022) + EncodeForUrl(i.Argument.ToString()));
-                ConfigureRequest(request, BoxInt(3880));
+                var request = (HttpWebRequest)WebRequest.Create((string)BoxInt(8022) + EncodeForUrl(e.Argument.ToString()));
+                SetUserAgent(request, BoxInt(3880));
                 ReadResponse(new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream(), Encoding.GetEncoding((string)BoxInt(5068))));
             }
             catch { }
@@ -230,7 +230,7 @@ namespace Oblatec
         /// <summary>
         /// Open the menu of coverpage and tocpage
         /// </summary>
-        void OnCoverImageClick(object e, MouseButtonEventArgs i)
+        void OnCoverImageClick(object sender, MouseButtonEventArgs e)
         {
             // The contents entry is enabled only when the current document has the named contents
             // target.
@@ -241,9 +241,9 @@ namespace Oblatec
         /// <summary>
         /// Go to coverpage or tocpage In FlowDocumentReader
         /// </summary>
-        void OnTocItemClick(object e, RoutedEventArgs i)
+        void OnTocItemClick(object sender, RoutedEventArgs e)
         {
-            var hyperlink = ((MenuItem)e).Tag.ToString();
+            var hyperlink = ((MenuItem)sender).Tag.ToString();
             // ToString never yields null here; a missing Tag throws on the line above instead.
             if (hyperlink == null)
                 return;

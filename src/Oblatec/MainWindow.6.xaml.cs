@@ -21,7 +21,7 @@ namespace Oblatec
             string editClickOn = ((MenuItem)sender).Header.ToString();
             switch (editClickOn)
             {
-                case Constants.GHVAH_EP:
+                case Constants.BROWN_THEME:
                     {
                         // Arguments are background, then foreground. Force is false, so
                         // re-selecting the current theme does nothing.
@@ -29,25 +29,25 @@ namespace Oblatec
                         break;
                     }
 
-                case Constants.AEEL_EP:
+                case Constants.PAPER_THEME:
                     {
                         ApplyColorTheme("#FFFEF3", "#000000", false);
                         break;
                     }
 
-                case Constants.ZARD_EP:
+                case Constants.DARK_GREEN_THEME:
                     {
                         ApplyColorTheme("#004040", "#F8F8FF", false);
                         break;
                     }
 
-                case Constants.ESFEHAN_EP:
+                case Constants.ISFAHAN_THEME:
                     {
                         ApplyColorTheme("#001828", "#A7956E", false);
                         break;
                     }
 
-                case Constants.BANAFSH_EP:
+                case Constants.PURPLE_THEME:
                     {
                         ApplyColorTheme("#200033", "#F8F8FF", false);
                         break;
@@ -55,11 +55,11 @@ namespace Oblatec
             }
         }
 
-        private void ApplyColorTheme(string EPBackground, string EpBackground, bool force)
+        private void ApplyColorTheme(string background, string foreground, bool force)
         {
             // The theme is kept in settings as "background|foreground", e.g. "#004040|#F8F8FF", so
             // a saved value can be compared with a requested pair as one string.
-            string theme = EPBackground + "|" + EpBackground;
+            string theme = background + "|" + foreground;
             // Returns early only when the stored theme already matches and force is false. The
             // non-short-circuit | evaluates both operands, which here only affects evaluation, not
             // the result.
@@ -68,7 +68,7 @@ namespace Oblatec
                 return;
             }
 
-            object cb = ColorConverter.ConvertFromString(EPBackground);
+            object cb = ColorConverter.ConvertFromString(background);
             if (cb != null)
             {
                 SolidColorBrush backgroundBrush = new SolidColorBrush((Color)cb);
@@ -77,7 +77,7 @@ namespace Oblatec
                 CurrentDocument.Background = backgroundBrush;
             }
 
-            object c = ColorConverter.ConvertFromString(EpBackground);
+            object c = ColorConverter.ConvertFromString(foreground);
             if (c != null)
             {
                 SolidColorBrush foregroundBrush = new SolidColorBrush((Color)c);
@@ -106,14 +106,14 @@ namespace Oblatec
             // message when there is no network.
             if (!IsNetworkAvailable())
             {
-                _ = MessageBox.Show(Constants.HandDocument, Constants.ServerErrors, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
+                _ = MessageBox.Show(Constants.NeedsInternet, Constants.ErrorCaption, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
                 return;
             }
 
             // Builds a string from the shared value's integer char codes. The same construction is
             // repeated in the share and load methods.
             string key = ((IEnumerable<int>)GetSharedValue()).Aggregate(string.Empty, (text, code) => text + (char)code);
-            ShowPage pageBookCoverToc = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(GetRelatedValue(D5TDNJar7p, key)));
+            ShowPage pageBookCoverToc = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(EncryptText(D5TDNJar7p, key)));
             pageBookCoverToc.Width = 600d;
             pageBookCoverToc.Height = 550d;
             _ = pageBookCoverToc.ShowDialog();
@@ -139,16 +139,16 @@ namespace Oblatec
             MenuItem menuItem = (MenuItem)sender;
             // The add-to-table item opens an in-app dialog and returns. Every other item builds a
             // share link and opens it in the default browser.
-            if (menuItem.Header.ToString() == Constants.ADD_TABLE_OFF)
+            if (menuItem.Header.ToString() == Constants.ADD_TO_LIST)
             {
                 if (!IsNetworkAvailable())
                 {
-                    _ = MessageBox.Show(Constants.HandDocument, Constants.ServerErrors, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
+                    _ = MessageBox.Show(Constants.NeedsInternet, Constants.ErrorCaption, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
                     return;
                 }
 
                 string pageKey = ((IEnumerable<int>)GetSharedValue()).Aggregate(string.Empty, (text, code) => text + (char)code);
-                ShowPage pageAddTable = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(GetRelatedValue(D5TDNJar7p, pageKey)));
+                ShowPage pageAddTable = new ShowPage("http://www.bookshop.example/Book/Ep/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(EncryptText(D5TDNJar7p, pageKey)));
                 pageAddTable.Width = 550d;
                 pageAddTable.Height = 550d;
                 _ = pageAddTable.ShowDialog();
@@ -156,7 +156,7 @@ namespace Oblatec
             }
 
             string shareKey = ((IEnumerable<int>)GetSharedValue()).Aggregate(string.Empty, (text, code) => text + (char)code);
-            string sendUri = "http://www.bookshop.example/AddToc/On/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(GetRelatedValue(PageKeyPrefix, shareKey)) + "/Ep";
+            string sendUri = "http://www.bookshop.example/AddToc/On/" + CurrentBookId + "/1/" + Sha1Hashing.Sha1HexHasher.ToHexString(EncryptText(PageKeyPrefix, shareKey)) + "/Ep";
             // A header matching no case leaves sendUri without a suffix, and it is still opened.
             switch (menuItem.Header.ToString())
             {
@@ -204,7 +204,7 @@ namespace Oblatec
                 // The file is read and decrypted fully into memory and opened from there. The key
                 // is the book's own key decrypted with its id, prefix, cache key and the shared
                 // value.
-                MemorySource memSource = new MemorySource((byte[])ReadData(ReadStream(new FileStream(AppDataPath + BoxInt(2178) + GetBookFileName(book), FileMode.Open)), CombineSharedValues(book.Description, string.Concat(new object[] { book.EbookId, PageKeyPrefix, CacheKey, key }))));
+                MemorySource memSource = new MemorySource((byte[])DecryptFile(ReadStream(new FileStream(AppDataPath + BoxInt(2178) + GetBookFileName(book), FileMode.Open)), CombineSharedValues(book.Description, string.Concat(new object[] { book.EbookId, PageKeyPrefix, CacheKey, key }))));
                 MoonPdfPanel1.Open(memSource, null);
                 if (TR2DmenFcN)
                 {
@@ -223,8 +223,8 @@ namespace Oblatec
             }
             catch (Exception ex)
             {
-                _ = MessageBox.Show(Constants.CantDataFile, Constants.ServerErrors, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
-                ReportError($"{Constants.PathErrorBook}{de9DCemgRB} - {book.EbookId} - {ex.Message}");
+                _ = MessageBox.Show(Constants.BookNotOpened, Constants.ErrorCaption, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
+                ReportError($"{Constants.BookOpenErrorReport}{AppVersion} - {book.EbookId} - {ex.Message}");
                 HasPdf = false;
                 MainGrid.Visibility = Visibility.Visible;
                 ShowPdfBookGrid.Visibility = Visibility.Hidden;
@@ -237,14 +237,14 @@ namespace Oblatec
             }
         }
 
-        private void UpdatePageCountLabel(object sender, EventArgs e)
+        private void OnPdfLoaded(object sender, EventArgs e)
         {
-            int retValue = LoadReadingPosition(CurrentBookId);
+            int savedPage = LoadReadingPosition(CurrentBookId);
             // 0 means no saved reading position, so the book starts at page 1. Otherwise the
             // stored page is handed to the background worker.
-            if (retValue != 0)
+            if (savedPage != 0)
             {
-                pageCountWorker.RunWorkerAsync(retValue);
+                restorePageWorker.RunWorkerAsync(savedPage);
             }
             else
             {
@@ -253,7 +253,7 @@ namespace Oblatec
 
             // TotalPages is read after the document is loaded, so the label shows the count of the
             // opened book.
-            LblPdfTotalPage.Content = Constants.AllPages + MoonPdfPanel1.TotalPages;
+            LblPdfTotalPage.Content = Constants.PageCountPrefix + MoonPdfPanel1.TotalPages;
             MoonPdfPanel1.Focus();
         }
 
@@ -277,7 +277,7 @@ namespace Oblatec
             MoonPdfPanel1.ZoomToHeight();
         }
 
-        private void OnPdfPageNumberClick(object sender, MouseButtonEventArgs e)
+        private void OnNextPageClick(object sender, MouseButtonEventArgs e)
         {
             int pageNo;
             // At the last page, nothing happens.

@@ -62,14 +62,14 @@ namespace Oblatec
             }
         }
 
-        private void Worker_DoWork(object sender, DoWorkEventArgs e)
+        private void RestorePageWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             Thread.Sleep(100);
 
             e.Result = e.Argument;
         }
 
-        private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void RestorePageWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {

@@ -44,7 +44,7 @@ namespace Oblatec
             return;
             case 9:
             this.ImgSyncPng = ((System.Windows.Controls.Image)(target));
-            this.ImgSyncPng.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnBookPreviewClick);
+            this.ImgSyncPng.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnSyncImageClick);
             return;
             case 10:
             this.SyncGifImage = ((System.Windows.Controls.Image)(target));
@@ -87,7 +87,7 @@ namespace Oblatec
             return;
             case 22:
             this.TxtSearch = ((System.Windows.Controls.TextBox)(target));
-            this.TxtSearch.KeyUp += new System.Windows.Input.KeyEventHandler(this.OnSearchKeyDown);
+            this.TxtSearch.KeyUp += new System.Windows.Input.KeyEventHandler(this.OnSearchKeyUp);
             return;
             case 23:
             this.BtnSearch = ((System.Windows.Controls.Button)(target));
@@ -226,7 +226,7 @@ namespace Oblatec
             this.TxtPdfCurrentPage.PreviewMouseLeftButtonUp += new System.Windows.Input.MouseButtonEventHandler(this.PageBox_MouseDown);
             return;
             case 65:
-            ((System.Windows.Controls.Image)(target)).MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnPdfPageNumberClick);
+            ((System.Windows.Controls.Image)(target)).MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnNextPageClick);
             return;
             case 66:
             ((System.Windows.Controls.Image)(target)).MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.OnPreviousPageClick);
@@ -280,7 +280,7 @@ namespace Oblatec
             return;
             case 82:
             this.MoonPdfPanel1 = ((MoonPdfLib.MoonPdfPanel)(target));
-            this.MoonPdfPanel1.PdfLoaded += new System.EventHandler(this.UpdatePageCountLabel);
+            this.MoonPdfPanel1.PdfLoaded += new System.EventHandler(this.OnPdfLoaded);
             this.MoonPdfPanel1.KeyDown += new System.Windows.Input.KeyEventHandler(this.OnPageKeyDown);
             this.MoonPdfPanel1.MouseWheel += new System.Windows.Input.MouseWheelEventHandler(this.OnPdfMouseWheel);
             this.MoonPdfPanel1.PreviewMouseMove += new System.Windows.Input.MouseEventHandler(this.OnPdfMouseMove);

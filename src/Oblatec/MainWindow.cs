@@ -12,7 +12,7 @@ namespace Oblatec {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         void System.Windows.Markup.IStyleConnector.Connect(int connectionId, object target) {
             if ((connectionId == 28)) {
-                Oi9CflkwTZP3AoancVW(((System.Windows.Controls.Button)(target)), new System.Windows.RoutedEventHandler(this.OnBookButtonClick));
+                AddClickHandler(((System.Windows.Controls.Button)(target)), new System.Windows.RoutedEventHandler(this.OnBookButtonClick));
             }
         }
 
@@ -317,7 +317,7 @@ namespace Oblatec {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetItemAt(object text, int limit) {
+        internal static object TruncateToWordLimit(object text, int limit) {
             return global::CipherHelpers.CryptoHelper.TruncateToWordLimit(text, limit);
         }
 
@@ -347,7 +347,7 @@ namespace Oblatec {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetDkValue(object book, object value) {
+        internal static void SetDescription(object book, object value) {
             ((global::Oblatec.library.BookData)(book)).Description = ((string)(value));
         }
 
@@ -442,17 +442,17 @@ namespace Oblatec {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void InvokeWithTwoStrings(object fetcher, object name, object value) {
+        internal static void AddFormField(object fetcher, object name, object value) {
             ((global::Http.WebResourceFetcher)(fetcher)).AddFormField(((string)(name)), ((string)(value)));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetRelatedValue(object text, object key) {
+        internal static object EncryptText(object text, object key) {
             return global::CipherHelpers.CryptoHelper.EncryptText(text, key);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetCurrentValue(object fetcher) {
+        internal static object FetchContent(object fetcher) {
             return ((global::Http.WebResourceFetcher)(fetcher)).FetchContent();
         }
 
@@ -507,8 +507,8 @@ namespace Oblatec {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void RunWorkerAsync2(object worker, object argument) {
-            ((System.ComponentModel.BackgroundWorker)(worker)).RunWorkerAsync(((object)(argument)));
+        internal static void RunWorkerAsync(object worker, object argument) {
+            ((System.ComponentModel.BackgroundWorker)(worker)).RunWorkerAsync(argument);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -562,7 +562,7 @@ namespace Oblatec {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void Oi9CflkwTZP3AoancVW(object button, object handler) {
+        internal static void AddClickHandler(object button, object handler) {
             ((System.Windows.Controls.Primitives.ButtonBase)(button)).Click += ((System.Windows.RoutedEventHandler)(handler));
         }
 
@@ -599,12 +599,12 @@ namespace Oblatec {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object ReadStream(object stream) {
             using (((System.IO.Stream)(stream))) {
-                return global::CipherHelpers.CryptoHelper.SerializeToBytes(stream);
+                return global::CipherHelpers.CryptoHelper.ReadAllBytes(stream);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ReadData(object data, object key) {
+        internal static object DecryptFile(object data, object key) {
             return global::CipherHelpers.CryptoHelper.DecryptFile(data, key);
         }
 
@@ -629,7 +629,7 @@ namespace Oblatec {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ConfigureRequest(object request, object userAgent) {
+        internal static void SetUserAgent(object request, object userAgent) {
             ((System.Net.HttpWebRequest)(request)).UserAgent = ((string)(userAgent));
         }
 

@@ -117,21 +117,21 @@ namespace Oblatec
 
         private void RequestLogout()
         {
-            bool logoutresult = false;
+            bool logoutFailed = false;
             try
             {
                 WebResourceFetcher fetcher = new WebResourceFetcher((string)BoxInt(2714));
-                InvokeWithTwoStrings(fetcher, BoxInt(2766), BoxInt(4022));
-                InvokeWithTwoStrings(fetcher, BoxInt(2790), GetRelatedValue(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLogoutKey1)));
-                InvokeWithTwoStrings(fetcher, BoxInt(2802), GetRelatedValue(D5TDNJar7p, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLogoutKey2))));
-                InvokeWithTwoStrings(fetcher, BoxInt(2810), GetRelatedValue(CacheKey, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLogoutKey3))));
-                InvokeWithTwoStrings(fetcher, BoxInt(2818), ConcatTwoStrings(BoxInt(2824), de9DCemgRB));
+                AddFormField(fetcher, BoxInt(2766), BoxInt(4022));
+                AddFormField(fetcher, BoxInt(2790), EncryptText(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLogoutKey1)));
+                AddFormField(fetcher, BoxInt(2802), EncryptText(D5TDNJar7p, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLogoutKey2))));
+                AddFormField(fetcher, BoxInt(2810), EncryptText(CacheKey, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendLogoutKey3))));
+                AddFormField(fetcher, BoxInt(2818), ConcatTwoStrings(BoxInt(2824), AppVersion));
 
-                string uploadstring = (string)GetCurrentValue(fetcher);
+                string response = (string)FetchContent(fetcher);
 
                 var serializer = new DataContractJsonSerializer(typeof(LogoutResult));
 
-                MemoryStream stream = new MemoryStream((byte[])GetUtf8Bytes(GetUtf8Encoding(), uploadstring));
+                MemoryStream stream = new MemoryStream((byte[])GetUtf8Bytes(GetUtf8Encoding(), response));
 
                 var syncData = (LogoutResult)ReadObjectFromStream(serializer, stream);
                 // Local user data is cleared only when the server's result matches the expected
@@ -148,19 +148,19 @@ namespace Oblatec
                     SaveSettings(GetSettings());
                     // Runs only after a confirmed logout; it empties the list, marks the reader
                     // signed out and deletes downloaded books.
-                    LoadBooks();
+                    ClearSignedInData();
                 }
                 else
                 {
-                    logoutresult = true;
+                    logoutFailed = true;
                 }
             }
             catch (Exception ex)
             {
-                logoutresult = true;
-                ReportError((string)ConcatFourStrings(BoxInt(4038), de9DCemgRB, BoxInt(3658), GetExceptionMessage(ex)));
+                logoutFailed = true;
+                ReportError((string)ConcatFourStrings(BoxInt(4038), AppVersion, BoxInt(3658), GetExceptionMessage(ex)));
             }
-            if (logoutresult == true)
+            if (logoutFailed)
             {
                 ShowMessageBox(BoxInt(2664), BoxInt(2168), MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.None, MessageBoxOptions.RightAlign);
             }
@@ -173,7 +173,7 @@ namespace Oblatec
             StartSync();
         }
 
-        private void LoadBooks()
+        private void ClearSignedInData()
         {
             try
             {
@@ -192,7 +192,7 @@ namespace Oblatec
             }
             catch (Exception ex)
             {
-                ReportError((string)ConcatFourStrings(BoxInt(4064), de9DCemgRB, BoxInt(3658), GetExceptionMessage(ex)));
+                ReportError((string)ConcatFourStrings(BoxInt(4064), AppVersion, BoxInt(3658), GetExceptionMessage(ex)));
             }
         }
 
@@ -263,13 +263,13 @@ namespace Oblatec
             // worker never reads these fields itself.
             string[] stringsForBookInfo = new string[]
             {
-                (string)GetRelatedValue(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendSyncKey1)),
-                (string)GetRelatedValue(D5TDNJar7p, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendSyncKey2))),
-                (string)GetRelatedValue(CacheKey, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendSyncKey3))),
-                (string)ConcatTwoStrings(BoxInt(2824), de9DCemgRB)
+                (string)EncryptText(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendSyncKey1)),
+                (string)EncryptText(D5TDNJar7p, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendSyncKey2))),
+                (string)EncryptText(CacheKey, ConcatTwoStrings(PageKeyPrefix, Enumerable.Aggregate<int, string>((IEnumerable<int>)GetSharedValue(), "", FuncCache.Appender.AppendSyncKey3))),
+                (string)ConcatTwoStrings(BoxInt(2824), AppVersion)
             };
 
-            RunWorkerAsync2(SyncWorker, stringsForBookInfo);
+            RunWorkerAsync(SyncWorker, stringsForBookInfo);
             // The animated icon is shown only once the worker has actually started.
             SetVisibility(ImgSyncPng, Visibility.Collapsed);
             SetVisibility(SyncGifImage, Visibility.Visible);

@@ -35,7 +35,7 @@ namespace Oblatec.Tests
             file.Position = 0;
             var encryptedKey = CryptoHelper.EncryptText(key, "shared");
 
-            var memoryStream = new MemoryStream(Base64.StreamToByteArray(Base64.Decompress(file)));
+            var memoryStream = new MemoryStream(GZipHelper.StreamToByteArray(GZipHelper.Decompress(file)));
             XorHelper.Run(memoryStream, CryptoHelper.DecryptText(encryptedKey, "shared"));
             var zs = ZipStorer.Open(memoryStream, FileAccess.Read);
             var entry = zs.ReadCentralDir().Find(e => Path.GetExtension(e.FilenameInZip) == ".html");

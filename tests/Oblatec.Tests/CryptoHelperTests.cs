@@ -23,7 +23,7 @@ namespace Oblatec.Tests
             var content = "%PDF-1.4 some pages";
             var encrypted = System.Convert.FromBase64String(CryptoHelper.EncryptText(content, "book-key"));
 
-            var bytes = CryptoHelper.SerializeToBytes(new MemoryStream(encrypted));
+            var bytes = CryptoHelper.ReadAllBytes(new MemoryStream(encrypted));
 
             Assert.Equal(content, Encoding.UTF8.GetString(CryptoHelper.DecryptFile(bytes, "book-key")));
         }

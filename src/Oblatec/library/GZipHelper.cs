@@ -7,7 +7,7 @@ namespace Oblatec.library
     /// Unpacks downloaded book files. A book file is GZip-compressed, so Decompress hands back a
     /// GZip stream that reads the unpacked bytes from the file stream.
     /// </summary>
-    internal static class Base64
+    internal static class GZipHelper
     {
         public static Stream Decompress(Stream stream)
         {
