@@ -623,12 +623,12 @@ namespace Markup.Lexing
 
         internal static bool IsNamedEntity(object name)
         {
-            return wqqXg52RP2KuubNCyl.lHtuVHFmIoWs2tw5TK.mhdxu0ral5(name);
+            return NamedCharacterReferences.Contains(name);
         }
 
         internal static char ToChar(object name)
         {
-            return wqqXg52RP2KuubNCyl.lHtuVHFmIoWs2tw5TK.jUdxAJC36m(name);
+            return NamedCharacterReferences.GetCharacter(name);
         }
     }
 }

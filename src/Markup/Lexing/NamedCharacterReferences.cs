@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 
-namespace wqqXg52RP2KuubNCyl
+namespace Markup.Lexing
 {
     /// <summary>
     /// The HTML 4 named character references that MarkupLexer decodes: whether a name is one, and
     /// which character it stands for. Names are case-sensitive, as in HTML ("Aacute" and "aacute"
     /// differ).
     /// </summary>
-    internal static class lHtuVHFmIoWs2tw5TK
+    internal static class NamedCharacterReferences
     {
         private static readonly Dictionary<string, char> References = new Dictionary<string, char>
         {
@@ -55,12 +55,12 @@ namespace wqqXg52RP2KuubNCyl
             { "yacute", (char)253 }, { "yen", (char)165 }, { "yuml", (char)255 }, { "zeta", (char)950 }, { "zwj", (char)8205 }, { "zwnj", (char)8204 },
         };
 
-        internal static bool mhdxu0ral5(object name)
+        internal static bool Contains(object name)
         {
             return References.ContainsKey((string)name);
         }
 
-        internal static char jUdxAJC36m(object name)
+        internal static char GetCharacter(object name)
         {
             return References[(string)name];
         }
