@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using Markup.Lexing;
-using Oblatec.Settings2;
 
 namespace HtmlConverter
 {
@@ -29,17 +28,17 @@ namespace HtmlConverter
 
             // Tag tokens are told apart by Kind only, because their Text is a lookup string.
             // Comments are dropped.
-            for (lexer.ParseMarkup(); lexer.Kind != NameField.EndOfInput; lexer.ParseMarkup())
+            for (lexer.ParseMarkup(); lexer.Kind != MarkupTokenKind.EndOfInput; lexer.ParseMarkup())
             {
-                if (lexer.Kind == NameField.Text && lexer.Text.Length > 0)
+                if (lexer.Kind == MarkupTokenKind.Text && lexer.Text.Length > 0)
                 {
                     open.Peek().Add(lexer.Text);
                 }
-                else if (lexer.Kind == NameField.OpenTag)
+                else if (lexer.Kind == MarkupTokenKind.OpenTag)
                 {
                     ReadOpenTag(lexer, open);
                 }
-                else if (lexer.Kind == NameField.CloseTag)
+                else if (lexer.Kind == MarkupTokenKind.CloseTag)
                 {
                     ReadCloseTag(lexer, open);
                 }
@@ -57,9 +56,9 @@ namespace HtmlConverter
             var element = new XElement(ToName(lexer.Text));
             lexer.ParseDeclaration();
             // A Value here is a stray character inside the tag and is skipped.
-            while (lexer.Kind == NameField.Name || lexer.Kind == NameField.Value)
+            while (lexer.Kind == MarkupTokenKind.Name || lexer.Kind == MarkupTokenKind.Value)
             {
-                if (lexer.Kind == NameField.Name)
+                if (lexer.Kind == MarkupTokenKind.Name)
                 {
                     string name = ToName(lexer.Text);
                     lexer.ParseAssignment();
@@ -70,7 +69,7 @@ namespace HtmlConverter
             }
 
             open.Peek().Add(element);
-            if (lexer.Kind == NameField.TagEnd && !EmptyElements.Contains(element.Name.LocalName))
+            if (lexer.Kind == MarkupTokenKind.TagEnd && !EmptyElements.Contains(element.Name.LocalName))
             {
                 open.Push(element);
             }
@@ -79,8 +78,8 @@ namespace HtmlConverter
         private static void ReadCloseTag(MarkupLexer lexer, Stack<XElement> open)
         {
             lexer.ParseDeclaration();
-            string name = lexer.Kind == NameField.Name ? ToName(lexer.Text) : null;
-            while (lexer.Kind != NameField.TagEnd && lexer.Kind != NameField.SelfClosingTagEnd && lexer.Kind != NameField.EndOfInput)
+            string name = lexer.Kind == MarkupTokenKind.Name ? ToName(lexer.Text) : null;
+            while (lexer.Kind != MarkupTokenKind.TagEnd && lexer.Kind != MarkupTokenKind.SelfClosingTagEnd && lexer.Kind != MarkupTokenKind.EndOfInput)
             {
                 lexer.ParseDeclaration();
             }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Markup.Lexing;
-using Oblatec.Settings2;
 using Xunit;
 
 namespace Oblatec.Tests
@@ -12,7 +11,7 @@ namespace Oblatec.Tests
         {
             var lexer = new MarkupLexer("<p class=\"a b\" id=x>Tom &amp; &#1575;<!--note--></p>");
             var tokens = new List<string>();
-            void Take() => tokens.Add(lexer.Kind + ":" + (lexer.Kind == NameField.OpenTag || lexer.Kind == NameField.CloseTag ? "" : lexer.Text));
+            void Take() => tokens.Add(lexer.Kind + ":" + (lexer.Kind == MarkupTokenKind.OpenTag || lexer.Kind == MarkupTokenKind.CloseTag ? "" : lexer.Text));
 
             lexer.ParseMarkup(); Take();
             lexer.ParseDeclaration(); Take();
@@ -58,19 +57,19 @@ namespace Oblatec.Tests
             tag.ParseAssignment();
             tag.ParseQuotedValue();
             tag.ParseDeclaration();
-            Assert.Equal(NameField.EndOfInput, tag.Kind);
+            Assert.Equal(MarkupTokenKind.EndOfInput, tag.Kind);
 
             var unclosedTag = new MarkupLexer("<p  ");
             unclosedTag.ParseMarkup();
             unclosedTag.ParseDeclaration();
             unclosedTag.ParseDeclaration();
-            Assert.Equal(NameField.EndOfInput, unclosedTag.Kind);
+            Assert.Equal(MarkupTokenKind.EndOfInput, unclosedTag.Kind);
 
             var comment = new MarkupLexer("<!--open");
             comment.ParseMarkup();
             Assert.Equal("Comment:open", comment.Kind + ":" + comment.Text);
             comment.ParseMarkup();
-            Assert.Equal(NameField.EndOfInput, comment.Kind);
+            Assert.Equal(MarkupTokenKind.EndOfInput, comment.Kind);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using Oblatec.Settings2;
 
 namespace Markup.Lexing
 {
@@ -27,7 +26,7 @@ namespace Markup.Lexing
 
         private object _buffer;
 
-        private NameField _kind;
+        private MarkupTokenKind _kind;
 
         internal MarkupLexer(string source)
         {
@@ -40,11 +39,11 @@ namespace Markup.Lexing
             _previousChar = ' ';
             _lastWasWhitespace = true;
             _buffer = new StringBuilder(100);
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             Advance();
         }
 
-        internal NameField Kind
+        internal MarkupTokenKind Kind
         {
             get { return _kind; }
         }
@@ -99,7 +98,7 @@ namespace Markup.Lexing
             TruncateBuffer(_buffer, 0);
             if (IsEndOfInput)
             {
-                _kind = NameField.EndOfInput;
+                _kind = MarkupTokenKind.EndOfInput;
                 return;
             }
 
@@ -111,14 +110,14 @@ namespace Markup.Lexing
                 if (Current == '/')
                 {
                     AppendText(_buffer, LookupString(18856));
-                    _kind = NameField.CloseTag;
+                    _kind = MarkupTokenKind.CloseTag;
                     Advance();
                     // After a close tag, leading whitespace in the text that follows is kept as
                     // one space. After an open tag it is dropped.
                     _lastWasWhitespace = false;
                     return;
                 }
-                _kind = NameField.OpenTag;
+                _kind = MarkupTokenKind.OpenTag;
                 AppendText(_buffer, LookupString(18864));
                 _lastWasWhitespace = true;
                 return;
@@ -144,7 +143,7 @@ namespace Markup.Lexing
                 return;
             }
 
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             // Text stops at a tag or declaration but not at '<?'. Processing instructions are
             // skipped inside the same text token.
             while (!IsTagStart && !IsEndOfInput && !IsDeclarationStart)
@@ -185,13 +184,13 @@ namespace Markup.Lexing
             SkipIgnorable();
             if (IsEndOfInput)
             {
-                _kind = NameField.EndOfInput;
+                _kind = MarkupTokenKind.EndOfInput;
                 return;
             }
 
             if (Current == '>' && !IsEscaped)
             {
-                _kind = NameField.TagEnd;
+                _kind = MarkupTokenKind.TagEnd;
                 AppendChar(_buffer, '>');
                 Advance();
                 return;
@@ -200,7 +199,7 @@ namespace Markup.Lexing
             // '/' is not checked with IsEscaped, so a decoded '/' before '>' still ends the tag.
             if (Current == '/' && _nextChar == '>')
             {
-                _kind = NameField.SelfClosingTagEnd;
+                _kind = MarkupTokenKind.SelfClosingTagEnd;
                 AppendText(_buffer, LookupString(18870));
                 Advance();
                 Advance();
@@ -210,7 +209,7 @@ namespace Markup.Lexing
 
             if (IsNameStart(Current))
             {
-                _kind = NameField.Name;
+                _kind = MarkupTokenKind.Name;
                 while (IsNameChar(Current) && !IsEndOfInput)
                 {
                     AppendChar(_buffer, Current);
@@ -219,7 +218,7 @@ namespace Markup.Lexing
                 return;
             }
 
-            _kind = NameField.Value;
+            _kind = MarkupTokenKind.Value;
             AppendChar(_buffer, Current);
             Advance();
         }
@@ -232,7 +231,7 @@ namespace Markup.Lexing
         {
             TruncateBuffer(_buffer, 0);
             AppendChar(_buffer, '=');
-            _kind = NameField.Assign;
+            _kind = MarkupTokenKind.Assign;
             SkipIgnorable();
             if (Current == '=')
             {
@@ -244,7 +243,7 @@ namespace Markup.Lexing
         {
             TruncateBuffer(_buffer, 0);
             SkipIgnorable();
-            _kind = NameField.Value;
+            _kind = MarkupTokenKind.Value;
 
             if ((Current == '\'' || Current == '"') && !IsEscaped)
             {
@@ -478,7 +477,7 @@ namespace Markup.Lexing
         /// </summary>
         private void SkipCData()
         {
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             TruncateBuffer(_buffer, 0);
             Advance();
             Advance();
@@ -499,7 +498,7 @@ namespace Markup.Lexing
         /// </summary>
         private void ParseComment()
         {
-            _kind = NameField.Comment;
+            _kind = MarkupTokenKind.Comment;
             TruncateBuffer(_buffer, 0);
             // Steps past '!', '-' and '-' when the comment starts at "<!--".
             Advance();
@@ -539,7 +538,7 @@ namespace Markup.Lexing
 
         private void SkipDeclaration()
         {
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             TruncateBuffer(_buffer, 0);
             Advance();
             while (!(Current == '>' && !IsEscaped) && !IsEndOfInput)

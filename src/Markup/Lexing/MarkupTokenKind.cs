@@ -1,9 +1,9 @@
-namespace Oblatec.Settings2
+namespace Markup.Lexing
 {
     /// <summary>
     /// The kind of token MarkupLexer has just read.
     /// </summary>
-    internal enum NameField
+    internal enum MarkupTokenKind
     {
         Text,
         EndOfInput,
