@@ -30,7 +30,6 @@ namespace Markup.Lexing
 
         internal MarkupLexer(string source)
         {
-            Uu5nm51iCgVIdMQT2yY(this);
             _reader = new StringReader(source);
             _current = 0;
             _currentChar = ' ';
@@ -565,14 +564,6 @@ namespace Markup.Lexing
                 Advance();
                 Advance();
             }
-        }
-
-        /// <summary>
-        /// The obfuscator's stand-in for the base constructor call. Object's constructor, which C#
-        /// has already run, sets nothing up, so no work is left for it.
-        /// </summary>
-        internal static void Uu5nm51iCgVIdMQT2yY(object lexer)
-        {
         }
 
         internal static int ReadChar(object reader)
