@@ -52,9 +52,9 @@ namespace HtmlConverter
         /// </summary>
         private static void ReadOpenTag(MarkupLexer lexer, Stack<XElement> open)
         {
-            lexer.ParseDeclaration();
+            lexer.ParseTagToken();
             var element = new XElement(ToName(lexer.Text));
-            lexer.ParseDeclaration();
+            lexer.ParseTagToken();
             // A Value here is a stray character inside the tag and is skipped.
             while (lexer.Kind == MarkupTokenKind.Name || lexer.Kind == MarkupTokenKind.Value)
             {
@@ -65,7 +65,7 @@ namespace HtmlConverter
                     lexer.ParseQuotedValue();
                     element.SetAttributeValue(name, lexer.Text);
                 }
-                lexer.ParseDeclaration();
+                lexer.ParseTagToken();
             }
 
             open.Peek().Add(element);
@@ -77,11 +77,11 @@ namespace HtmlConverter
 
         private static void ReadCloseTag(MarkupLexer lexer, Stack<XElement> open)
         {
-            lexer.ParseDeclaration();
+            lexer.ParseTagToken();
             string name = lexer.Kind == MarkupTokenKind.Name ? ToName(lexer.Text) : null;
             while (lexer.Kind != MarkupTokenKind.TagEnd && lexer.Kind != MarkupTokenKind.SelfClosingTagEnd && lexer.Kind != MarkupTokenKind.EndOfInput)
             {
-                lexer.ParseDeclaration();
+                lexer.ParseTagToken();
             }
 
             // The root has no parent and is never closed.

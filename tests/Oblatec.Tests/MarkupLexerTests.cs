@@ -14,19 +14,19 @@ namespace Oblatec.Tests
             void Take() => tokens.Add(lexer.Kind + ":" + (lexer.Kind == MarkupTokenKind.OpenTag || lexer.Kind == MarkupTokenKind.CloseTag ? "" : lexer.Text));
 
             lexer.ParseMarkup(); Take();
-            lexer.ParseDeclaration(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseAssignment(); Take();
             lexer.ParseQuotedValue(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseAssignment(); Take();
             lexer.ParseQuotedValue(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseMarkup(); Take();
             lexer.ParseMarkup(); Take();
             lexer.ParseMarkup(); Take();
-            lexer.ParseDeclaration(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseMarkup(); Take();
 
             Assert.Equal(new[]
@@ -51,18 +51,18 @@ namespace Oblatec.Tests
         {
             var tag = new MarkupLexer("<p <![CDATA[x]]> id=y");
             tag.ParseMarkup();
-            tag.ParseDeclaration();
-            tag.ParseDeclaration();
+            tag.ParseTagToken();
+            tag.ParseTagToken();
             Assert.Equal("Name:id", tag.Kind + ":" + tag.Text);
             tag.ParseAssignment();
             tag.ParseQuotedValue();
-            tag.ParseDeclaration();
+            tag.ParseTagToken();
             Assert.Equal(MarkupTokenKind.EndOfInput, tag.Kind);
 
             var unclosedTag = new MarkupLexer("<p  ");
             unclosedTag.ParseMarkup();
-            unclosedTag.ParseDeclaration();
-            unclosedTag.ParseDeclaration();
+            unclosedTag.ParseTagToken();
+            unclosedTag.ParseTagToken();
             Assert.Equal(MarkupTokenKind.EndOfInput, unclosedTag.Kind);
 
             var comment = new MarkupLexer("<!--open");

@@ -89,7 +89,7 @@ namespace Markup.Lexing
         }
 
         /// <summary>
-        /// Reads the next token in content mode. The caller must switch to ParseDeclaration,
+        /// Reads the next token in content mode. The caller must switch to ParseTagToken,
         /// ParseAssignment or ParseQuotedValue while inside a tag.
         /// </summary>
         internal void ParseMarkup()
@@ -102,7 +102,7 @@ namespace Markup.Lexing
             }
 
             // The buffer gets a lookup string and not the tag name. The name is read by the next
-            // ParseDeclaration call, because Current is left on the name's first character.
+            // ParseTagToken call, because Current is left on the name's first character.
             if (IsTagStart)
             {
                 Advance();
@@ -177,7 +177,7 @@ namespace Markup.Lexing
         /// Reads one token inside a tag: '&gt;', '/&gt;', an attribute or tag name, or else one
         /// stray character returned as a Value.
         /// </summary>
-        internal void ParseDeclaration()
+        internal void ParseTagToken()
         {
             TruncateBuffer(_buffer, 0);
             SkipIgnorable();
