@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Markup.Lexing;
-using Oblatec.Settings2;
 using Xunit;
 
 namespace Oblatec.Tests
@@ -12,22 +11,22 @@ namespace Oblatec.Tests
         {
             var lexer = new MarkupLexer("<p class=\"a b\" id=x>Tom &amp; &#1575;<!--note--></p>");
             var tokens = new List<string>();
-            void Take() => tokens.Add(lexer.Kind + ":" + (lexer.Kind == NameField.OpenTag || lexer.Kind == NameField.CloseTag ? "" : lexer.Text));
+            void Take() => tokens.Add(lexer.Kind + ":" + (lexer.Kind == MarkupTokenKind.OpenTag || lexer.Kind == MarkupTokenKind.CloseTag ? "" : lexer.Text));
 
             lexer.ParseMarkup(); Take();
-            lexer.ParseDeclaration(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseAssignment(); Take();
             lexer.ParseQuotedValue(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseAssignment(); Take();
             lexer.ParseQuotedValue(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseMarkup(); Take();
             lexer.ParseMarkup(); Take();
             lexer.ParseMarkup(); Take();
-            lexer.ParseDeclaration(); Take();
-            lexer.ParseDeclaration(); Take();
+            lexer.ParseTagToken(); Take();
+            lexer.ParseTagToken(); Take();
             lexer.ParseMarkup(); Take();
 
             Assert.Equal(new[]
@@ -52,25 +51,25 @@ namespace Oblatec.Tests
         {
             var tag = new MarkupLexer("<p <![CDATA[x]]> id=y");
             tag.ParseMarkup();
-            tag.ParseDeclaration();
-            tag.ParseDeclaration();
+            tag.ParseTagToken();
+            tag.ParseTagToken();
             Assert.Equal("Name:id", tag.Kind + ":" + tag.Text);
             tag.ParseAssignment();
             tag.ParseQuotedValue();
-            tag.ParseDeclaration();
-            Assert.Equal(NameField.EndOfInput, tag.Kind);
+            tag.ParseTagToken();
+            Assert.Equal(MarkupTokenKind.EndOfInput, tag.Kind);
 
             var unclosedTag = new MarkupLexer("<p  ");
             unclosedTag.ParseMarkup();
-            unclosedTag.ParseDeclaration();
-            unclosedTag.ParseDeclaration();
-            Assert.Equal(NameField.EndOfInput, unclosedTag.Kind);
+            unclosedTag.ParseTagToken();
+            unclosedTag.ParseTagToken();
+            Assert.Equal(MarkupTokenKind.EndOfInput, unclosedTag.Kind);
 
             var comment = new MarkupLexer("<!--open");
             comment.ParseMarkup();
             Assert.Equal("Comment:open", comment.Kind + ":" + comment.Text);
             comment.ParseMarkup();
-            Assert.Equal(NameField.EndOfInput, comment.Kind);
+            Assert.Equal(MarkupTokenKind.EndOfInput, comment.Kind);
         }
     }
 }

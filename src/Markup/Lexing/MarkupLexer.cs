@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using Oblatec.Settings2;
 
 namespace Markup.Lexing
 {
@@ -27,11 +26,10 @@ namespace Markup.Lexing
 
         private object _buffer;
 
-        private NameField _kind;
+        private MarkupTokenKind _kind;
 
         internal MarkupLexer(string source)
         {
-            Uu5nm51iCgVIdMQT2yY(this);
             _reader = new StringReader(source);
             _current = 0;
             _currentChar = ' ';
@@ -40,11 +38,11 @@ namespace Markup.Lexing
             _previousChar = ' ';
             _lastWasWhitespace = true;
             _buffer = new StringBuilder(100);
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             Advance();
         }
 
-        internal NameField Kind
+        internal MarkupTokenKind Kind
         {
             get { return _kind; }
         }
@@ -91,7 +89,7 @@ namespace Markup.Lexing
         }
 
         /// <summary>
-        /// Reads the next token in content mode. The caller must switch to ParseDeclaration,
+        /// Reads the next token in content mode. The caller must switch to ParseTagToken,
         /// ParseAssignment or ParseQuotedValue while inside a tag.
         /// </summary>
         internal void ParseMarkup()
@@ -99,26 +97,26 @@ namespace Markup.Lexing
             TruncateBuffer(_buffer, 0);
             if (IsEndOfInput)
             {
-                _kind = NameField.EndOfInput;
+                _kind = MarkupTokenKind.EndOfInput;
                 return;
             }
 
             // The buffer gets a lookup string and not the tag name. The name is read by the next
-            // ParseDeclaration call, because Current is left on the name's first character.
+            // ParseTagToken call, because Current is left on the name's first character.
             if (IsTagStart)
             {
                 Advance();
                 if (Current == '/')
                 {
                     AppendText(_buffer, LookupString(18856));
-                    _kind = NameField.CloseTag;
+                    _kind = MarkupTokenKind.CloseTag;
                     Advance();
                     // After a close tag, leading whitespace in the text that follows is kept as
                     // one space. After an open tag it is dropped.
                     _lastWasWhitespace = false;
                     return;
                 }
-                _kind = NameField.OpenTag;
+                _kind = MarkupTokenKind.OpenTag;
                 AppendText(_buffer, LookupString(18864));
                 _lastWasWhitespace = true;
                 return;
@@ -144,7 +142,7 @@ namespace Markup.Lexing
                 return;
             }
 
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             // Text stops at a tag or declaration but not at '<?'. Processing instructions are
             // skipped inside the same text token.
             while (!IsTagStart && !IsEndOfInput && !IsDeclarationStart)
@@ -179,19 +177,19 @@ namespace Markup.Lexing
         /// Reads one token inside a tag: '&gt;', '/&gt;', an attribute or tag name, or else one
         /// stray character returned as a Value.
         /// </summary>
-        internal void ParseDeclaration()
+        internal void ParseTagToken()
         {
             TruncateBuffer(_buffer, 0);
             SkipIgnorable();
             if (IsEndOfInput)
             {
-                _kind = NameField.EndOfInput;
+                _kind = MarkupTokenKind.EndOfInput;
                 return;
             }
 
             if (Current == '>' && !IsEscaped)
             {
-                _kind = NameField.TagEnd;
+                _kind = MarkupTokenKind.TagEnd;
                 AppendChar(_buffer, '>');
                 Advance();
                 return;
@@ -200,7 +198,7 @@ namespace Markup.Lexing
             // '/' is not checked with IsEscaped, so a decoded '/' before '>' still ends the tag.
             if (Current == '/' && _nextChar == '>')
             {
-                _kind = NameField.SelfClosingTagEnd;
+                _kind = MarkupTokenKind.SelfClosingTagEnd;
                 AppendText(_buffer, LookupString(18870));
                 Advance();
                 Advance();
@@ -210,7 +208,7 @@ namespace Markup.Lexing
 
             if (IsNameStart(Current))
             {
-                _kind = NameField.Name;
+                _kind = MarkupTokenKind.Name;
                 while (IsNameChar(Current) && !IsEndOfInput)
                 {
                     AppendChar(_buffer, Current);
@@ -219,7 +217,7 @@ namespace Markup.Lexing
                 return;
             }
 
-            _kind = NameField.Value;
+            _kind = MarkupTokenKind.Value;
             AppendChar(_buffer, Current);
             Advance();
         }
@@ -232,7 +230,7 @@ namespace Markup.Lexing
         {
             TruncateBuffer(_buffer, 0);
             AppendChar(_buffer, '=');
-            _kind = NameField.Assign;
+            _kind = MarkupTokenKind.Assign;
             SkipIgnorable();
             if (Current == '=')
             {
@@ -244,7 +242,7 @@ namespace Markup.Lexing
         {
             TruncateBuffer(_buffer, 0);
             SkipIgnorable();
-            _kind = NameField.Value;
+            _kind = MarkupTokenKind.Value;
 
             if ((Current == '\'' || Current == '"') && !IsEscaped)
             {
@@ -478,7 +476,7 @@ namespace Markup.Lexing
         /// </summary>
         private void SkipCData()
         {
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             TruncateBuffer(_buffer, 0);
             Advance();
             Advance();
@@ -499,7 +497,7 @@ namespace Markup.Lexing
         /// </summary>
         private void ParseComment()
         {
-            _kind = NameField.Comment;
+            _kind = MarkupTokenKind.Comment;
             TruncateBuffer(_buffer, 0);
             // Steps past '!', '-' and '-' when the comment starts at "<!--".
             Advance();
@@ -539,7 +537,7 @@ namespace Markup.Lexing
 
         private void SkipDeclaration()
         {
-            _kind = NameField.Text;
+            _kind = MarkupTokenKind.Text;
             TruncateBuffer(_buffer, 0);
             Advance();
             while (!(Current == '>' && !IsEscaped) && !IsEndOfInput)
@@ -566,14 +564,6 @@ namespace Markup.Lexing
                 Advance();
                 Advance();
             }
-        }
-
-        /// <summary>
-        /// The obfuscator's stand-in for the base constructor call. Object's constructor, which C#
-        /// has already run, sets nothing up, so no work is left for it.
-        /// </summary>
-        internal static void Uu5nm51iCgVIdMQT2yY(object lexer)
-        {
         }
 
         internal static int ReadChar(object reader)
@@ -623,12 +613,12 @@ namespace Markup.Lexing
 
         internal static bool IsNamedEntity(object name)
         {
-            return wqqXg52RP2KuubNCyl.lHtuVHFmIoWs2tw5TK.mhdxu0ral5(name);
+            return NamedCharacterReferences.Contains(name);
         }
 
         internal static char ToChar(object name)
         {
-            return wqqXg52RP2KuubNCyl.lHtuVHFmIoWs2tw5TK.jUdxAJC36m(name);
+            return NamedCharacterReferences.GetCharacter(name);
         }
     }
 }
