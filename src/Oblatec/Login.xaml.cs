@@ -128,15 +128,15 @@ namespace Oblatec
 
                 webRequest.AddFormField("Protocol", "B3X");
 
-                webRequest.AddFormField("FelhasználóNév", (string) CryptoHelper.EncryptText(credentials[0], BuildKey()));
+                webRequest.AddFormField("FelhasználóNév", CryptoHelper.EncryptText(credentials[0], BuildKey()));
 
-                webRequest.AddFormField("Jelszó", (string) Sha1HexHasher.ToHexString(credentials[1]));
+                webRequest.AddFormField("Jelszó", Sha1HexHasher.ToHexString(credentials[1]));
 
                 webRequest.AddFormField("Processor", (string) CryptoHelper.EncryptText(_fingerPrint, credentials[0] + BuildKey()));
 
                 webRequest.AddFormField("Version", "" + _version);
 
-                var str = (string) webRequest.FetchContent();
+                var str = webRequest.FetchContent();
 
                 var dataContractJsonSerializer = new DataContractJsonSerializer(typeof (LoginResult));
 
@@ -266,7 +266,7 @@ namespace Oblatec
 
         private void SaveLastUser(string token)
         {
-            var encryptedEmail = (string) CryptoHelper.EncryptText(TxtEmail.Text, BuildKey());
+            var encryptedEmail = CryptoHelper.EncryptText(TxtEmail.Text, BuildKey());
 
             var encryptedFingerPrint = (string) CryptoHelper.EncryptText(_fingerPrint, string.Concat(TxtEmail.Text, _fingerPrint, BuildKey()));
 

@@ -17,11 +17,6 @@ namespace Oblatec {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void RunStartupTask() {
-            global::Bootstrap.Bootstrapper.NoOp();
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetDataContext(object element, object value) {
             ((System.Windows.FrameworkElement)(element)).DataContext = value;
         }

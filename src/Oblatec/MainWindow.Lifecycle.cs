@@ -82,7 +82,6 @@ namespace Oblatec
 
         public MainWindow()
         {
-            RunStartupTask();
             InitializeComponent();
 
             SetWorkerReportsProgress(SyncWorker, true);

@@ -15,8 +15,7 @@ namespace Oblatec.library
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            string path = (string)value;
-            return ConvertInner(path);
+            return ConvertInner((string)value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -26,7 +25,7 @@ namespace Oblatec.library
             {
                 // Only the file name is kept, so two URLs ending in the same name share one cached
                 // file.
-                string name = (string)Path.GetFileName(path);
+                string name = Path.GetFileName(path);
                 // DownloadFolder is joined to the name by plain concatenation, so it needs its
                 // trailing separator. An existing file is reused without any network access.
                 if (!(File.Exists((string)DownloadFolder + name)))
