@@ -35,11 +35,11 @@ namespace HtmlConverter
         /// The x:Name of every Image in the last document converted, in document order. Each name
         /// holds the name of the image's file without its extension.
         /// </summary>
-        public static List<string> ImageElements { get; private set; } = new List<string>();
+        public static List<string> ImageNames { get; private set; } = new List<string>();
 
         public static string ConvertHtmlToXaml(string html, bool asFlowDocument)
         {
-            ImageElements = new List<string>();
+            ImageNames = new List<string>();
             _names = new HashSet<string>();
 
             // The Runs keep their spaces: without xml:space the space at the end of a Run before a
@@ -235,7 +235,7 @@ namespace HtmlConverter
                     name = file + "_" + i;
                 }
                 image.SetAttributeValue(Xaml + "Name", name);
-                ImageElements.Add(name);
+                ImageNames.Add(name);
             }
             return image;
         }

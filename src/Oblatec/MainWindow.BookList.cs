@@ -264,7 +264,7 @@ namespace Oblatec
 
         [System.Runtime.CompilerServices.MethodImpl(
             System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void HandleClipboardFormat(Oblatec.library.ClipboardFormat _ClipboardFormat, System.Object sender)
+        private static void HandleClipboardFormat(Oblatec.library.ClipboardFormat format, System.Object sender)
         {
             Clipboard.SetText((string) BoxInt(5030));
         }

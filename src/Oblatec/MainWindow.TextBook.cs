@@ -33,7 +33,7 @@ namespace Oblatec
             ZipStorer zs = null;
             StreamReader stream1 = null;
             string xaml = null;
-            Image image2 = null;
+            Image placeholder = null;
             Paragraph para = null;
 
             try
@@ -69,7 +69,7 @@ namespace Oblatec
                     List<ZipStorer.ZipFileEntry> dir = zs.ReadCentralDir();
 
                     // Look for the text file
-                    List<string> imageElements = new List<string>();
+                    List<string> imageNames = new List<string>();
                     foreach (ZipStorer.ZipFileEntry entry in dir)
                     {
                         var extension = Path.GetExtension(entry.FilenameInZip).ToLower();
@@ -99,7 +99,7 @@ namespace Oblatec
 
                             // This is read from a static on the converter right after the
                             // conversion, so it belongs to the html just converted.
-                            imageElements = HtmlConverter.HtmlToXamlConverter.ImageElements;
+                            imageNames = HtmlConverter.HtmlToXamlConverter.ImageNames;
 
                             xaml = NormalizeHtmlSpacing(xaml, bookData.Language);
 
@@ -125,13 +125,13 @@ namespace Oblatec
                             var extractedStream = new MemoryStream();
                             zs.ExtractFile(entry, extractedStream);
                             extractedStream.Seek(0, System.IO.SeekOrigin.Begin);
-                            var bi = new BitmapImage();
-                            bi.BeginInit();
-                            bi.StreamSource = extractedStream;
+                            var bitmap = new BitmapImage();
+                            bitmap.BeginInit();
+                            bitmap.StreamSource = extractedStream;
                             // OnLoad decodes the whole image during EndInit, so the bitmap stays
                             // valid after the memory stream goes out of use.
-                            bi.CacheOption = BitmapCacheOption.OnLoad;
-                            bi.EndInit();
+                            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+                            bitmap.EndInit();
 
                             var fileName = HtmlConverter.HtmlToXamlConverter.ToXamlName(Path.GetFileNameWithoutExtension(entry.FilenameInZip));
                             if (fileName == null)
@@ -147,34 +147,34 @@ namespace Oblatec
                                 // second, so it ends up first.
                                 if (fileName == "cover")
                                 {
-                                    var mypara1 = new Paragraph();
-                                    mypara1.BreakPageBefore = true;
-                                    CurrentDocument.Blocks.InsertBefore(CurrentDocument.Blocks.FirstBlock, mypara1);
-                                    var image1 = new Image();
-                                    image1.Stretch = Stretch.Uniform;
-                                    image1.Source = bi;
-                                    BlockUIContainer bu1 = new BlockUIContainer(image1);
-                                    CurrentDocument.Blocks.InsertBefore(CurrentDocument.Blocks.FirstBlock, bu1);
+                                    var pageBreak = new Paragraph();
+                                    pageBreak.BreakPageBefore = true;
+                                    CurrentDocument.Blocks.InsertBefore(CurrentDocument.Blocks.FirstBlock, pageBreak);
+                                    var coverImage = new Image();
+                                    coverImage.Stretch = Stretch.Uniform;
+                                    coverImage.Source = bitmap;
+                                    BlockUIContainer coverContainer = new BlockUIContainer(coverImage);
+                                    CurrentDocument.Blocks.InsertBefore(CurrentDocument.Blocks.FirstBlock, coverContainer);
                                 }
                             }
                             else
                             {
-                                image.Source = bi;
+                                image.Source = bitmap;
                             }
 
-                            if (imageElements.Count <= 0) continue;
+                            if (imageNames.Count <= 0) continue;
 
-                            foreach (var image2name in imageElements)
+                            foreach (var imageName in imageNames)
                             {
                                 // This is a substring match, so one image file can fill several
                                 // placeholders whose names contain its file name.
-                                if (!image2name.Contains(fileName))
+                                if (!imageName.Contains(fileName))
                                     continue;
 
-                                image2 = (Image)CurrentDocument.FindName(image2name);
+                                placeholder = (Image)CurrentDocument.FindName(imageName);
 
-                                if (image2 != null)
-                                    image2.Source = bi;
+                                if (placeholder != null)
+                                    placeholder.Source = bitmap;
                             }
                         }
                     }
@@ -205,8 +205,8 @@ namespace Oblatec
                     SmiFontSize.sldMenu.Value = Properties.Settings.Default.FontSize;
                     // ColorTheme holds the chosen theme as "background|foreground", as
                     // ApplyColorTheme saves it.
-                    var d = (Properties.Settings.Default.ColorTheme).Split('|');
-                    ApplyColorTheme(d[0], d[1], true);
+                    var theme = (Properties.Settings.Default.ColorTheme).Split('|');
+                    ApplyColorTheme(theme[0], theme[1], true);
                     CurrentDocument.LineHeight = 40;
                     CurrentDocument.Cursor = Cursors.Arrow;
 
@@ -294,8 +294,8 @@ namespace Oblatec
             var doc = new HtmlAgilityPack.HtmlDocument();
             doc.LoadHtml(input);
 
-            var images = doc.DocumentNode.SelectNodes("//body");
-            if (images != null)
+            var bodies = doc.DocumentNode.SelectNodes("//body");
+            if (bodies != null)
             {
                 input = "";
                 input += "<meta name=\"viewport\" content=\"width=device-width, initial-scale=1.0, maximum-scale=2.0, user-scalable=no\" />";
@@ -303,7 +303,7 @@ namespace Oblatec
                 input += "<div id=\"#fof\"></div>";
                 input += "</text>";
 
-                var body = images[0];
+                var body = bodies[0];
                 body.InnerHtml = body.InnerHtml + input;
             }
 

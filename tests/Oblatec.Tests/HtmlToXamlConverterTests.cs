@@ -24,7 +24,7 @@ namespace Oblatec.Tests
                 + "<div id=\"#fof\" />]]></text></div><div style=\"font-size:12px\">";
 
             var doc = XDocument.Parse(HtmlToXamlConverter.ConvertHtmlToXaml(html, true));
-            var images = HtmlToXamlConverter.ImageElements;
+            var images = HtmlToXamlConverter.ImageNames;
 
             Assert.Equal(P + "FlowDocument", doc.Root.Name);
             Assert.Contains(doc.Descendants(P + "Run"), run => run.Value == "one\u00A0two ");
@@ -49,7 +49,7 @@ namespace Oblatec.Tests
             Assert.Equal(imageNames, images);
 
             HtmlToXamlConverter.ConvertHtmlToXaml("<p><img src=\"b.gif\"></p>", true);
-            Assert.Equal(new[] { "b" }, HtmlToXamlConverter.ImageElements);
+            Assert.Equal(new[] { "b" }, HtmlToXamlConverter.ImageNames);
         }
     }
 }
