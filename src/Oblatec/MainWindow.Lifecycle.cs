@@ -182,7 +182,7 @@ namespace Oblatec
                 var booksList = GetBooksList(GetSettings());
                 if (!IsNullOrEmptyString(booksList))
                 {
-                    var serializer = new DataContractJsonSerializer(GetTypeFromHandle(typeof(List<BookResult>).TypeHandle));
+                    var serializer = new DataContractJsonSerializer(typeof(List<BookResult>));
                     var results = (List<BookResult>)ReadObjectFromStream(serializer, new MemoryStream((byte[])GetUtf8Bytes(GetUtf8Encoding(), booksList)));
                     for (int index = 0; index < GetBookResultCount(results); index++)
                     {

@@ -18,8 +18,8 @@ namespace Oblatec
         #region LocalMethods
         private void OnBookMenuClick(object sender, RoutedEventArgs e)
         {
-            string editClickOn = ((MenuItem)sender).Header.ToString();
-            switch (editClickOn)
+            string header = ((MenuItem)sender).Header.ToString();
+            switch (header)
             {
                 case Constants.BROWN_THEME:
                     {
@@ -68,19 +68,19 @@ namespace Oblatec
                 return;
             }
 
-            object cb = ColorConverter.ConvertFromString(background);
-            if (cb != null)
+            object backgroundColor = ColorConverter.ConvertFromString(background);
+            if (backgroundColor != null)
             {
-                SolidColorBrush backgroundBrush = new SolidColorBrush((Color)cb);
+                SolidColorBrush backgroundBrush = new SolidColorBrush((Color)backgroundColor);
                 ShowEpubBookGrid.Background = backgroundBrush;
                 FlowDocumentReader1.Background = backgroundBrush;
                 CurrentDocument.Background = backgroundBrush;
             }
 
-            object c = ColorConverter.ConvertFromString(foreground);
-            if (c != null)
+            object foregroundColor = ColorConverter.ConvertFromString(foreground);
+            if (foregroundColor != null)
             {
-                SolidColorBrush foregroundBrush = new SolidColorBrush((Color)c);
+                SolidColorBrush foregroundBrush = new SolidColorBrush((Color)foregroundColor);
                 FlowDocumentReader1.Foreground = foregroundBrush;
                 CurrentDocument.Foreground = foregroundBrush;
             }
