@@ -68,7 +68,7 @@ internal static class XmlTransformer
         bool appendSuffix = false;
         // Each recognised attribute is either appended to the combined style string or written
         // straight onto the output element. Unrecognised attributes are ignored.
-        while (MoveToNextAttribute2(reader))
+        while (MoveToNextAttribute(reader))
         {
             string text = null;
             string name = (string)GetNodeName(reader);
@@ -153,7 +153,7 @@ internal static class XmlTransformer
         }
         // The reader is returned from the last attribute to the element. Otherwise the later
         // IsEmptyElement check and Read calls would start from an attribute node.
-        MoveToElement2(reader);
+        MoveToElement(reader);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -161,9 +161,9 @@ internal static class XmlTransformer
     {
         // When the value starts with the prefix, its first three characters are replaced by the
         // prefix. Any other value is returned unchanged.
-        if (StartsWith2(value, ResolveString(7476)))
+        if (StartsWith(value, ResolveString(7476)))
         {
-            value = ConcatPair(ResolveString(7476), Substring2(value, 3));
+            value = ConcatPair(ResolveString(7476), Substring(value, 3));
         }
         return (string)value;
     }
@@ -230,7 +230,7 @@ internal static class XmlTransformer
                     // A child whose name contains this fragment is not copied. SkipElement may add
                     // to the parent's style instead, and that style is still written as long as no
                     // content has started.
-                    if (Contains2(GetNodeName(reader), ResolveString(18296)))
+                    if (Contains(GetNodeName(reader), ResolveString(18296)))
                     {
                         WriteSpaceAttribute(reader, style);
                         break;
@@ -272,7 +272,7 @@ internal static class XmlTransformer
                         {
                             WriteAttribute(writer, ResolveString(18282), style.ToString());
                         }
-                        WriteComment2(writer, GetValue(reader));
+                        WriteComment(writer, GetValue(reader));
                     }
                     contentStarted = true;
                     break;
@@ -292,7 +292,7 @@ internal static class XmlTransformer
     {
         // A matching child turns into a style fragment on its parent rather than an element of its
         // own. Its content is then discarded.
-        if (style != null && EndsWith2(GetNodeName(reader), ResolveString(18302)))
+        if (style != null && EndsWith(GetNodeName(reader), ResolveString(18302)))
         {
             AppendText(style, ResolveString(17924));
         }
@@ -320,7 +320,7 @@ internal static class XmlTransformer
             }
             else if (IsEqual(name, ResolveString(18614)))
             {
-                string kind = (string)GetAttribute2(reader, ResolveString(18740));
+                string kind = (string)GetAttribute(reader, ResolveString(18740));
                 // A missing kind attribute counts the same as the listed values. Any other value
                 // gets the alternative element name. All comparisons here are ordinal and
                 // case-sensitive.
@@ -544,25 +544,25 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool MoveToNextAttribute2(object reader)
+    internal static bool MoveToNextAttribute(object reader)
     {
         return ((System.Xml.XmlReader)reader).MoveToNextAttribute();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool MoveToElement2(object reader)
+    internal static bool MoveToElement(object reader)
     {
         return ((System.Xml.XmlReader)reader).MoveToElement();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool StartsWith2(object value, object prefix)
+    internal static bool StartsWith(object value, object prefix)
     {
         return ((string)value).StartsWith((string)prefix);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static object Substring2(object value, int start)
+    internal static object Substring(object value, int start)
     {
         return ((string)value).Substring(start);
     }
@@ -598,7 +598,7 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool Contains2(object value, object part)
+    internal static bool Contains(object value, object part)
     {
         return ((string)value).Contains((string)part);
     }
@@ -616,7 +616,7 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteComment2(object writer, object text)
+    internal static void WriteComment(object writer, object text)
     {
         ((System.Xml.XmlWriter)writer).WriteComment((string)text);
     }
@@ -628,13 +628,13 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool EndsWith2(object value, object suffix)
+    internal static bool EndsWith(object value, object suffix)
     {
         return ((string)value).EndsWith((string)suffix);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static object GetAttribute2(object reader, object name)
+    internal static object GetAttribute(object reader, object name)
     {
         return ((System.Xml.XmlReader)reader).GetAttribute((string)name);
     }
