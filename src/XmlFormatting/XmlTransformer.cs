@@ -30,7 +30,7 @@ internal static class XmlTransformer
     {
         // Moves to the first content node. The document is rejected unless that node is an element
         // with the expected root name.
-        if (!IsWhitespaceNode(reader))
+        if (!AdvanceToContent(reader))
         {
             return false;
         }
@@ -47,8 +47,8 @@ internal static class XmlTransformer
         // onto the inner one.
         StartElement(writer, ResolveString(17024));
         StartElement(writer, ResolveString(17036));
-        WriteElement(reader, writer, style);
-        HandleNode(reader, writer, style);
+        ConvertAttributes(reader, writer, style);
+        ConvertContent(reader, writer, style);
         // The end calls close the wrappers in reverse order, inner first.
         EndElement(writer);
         EndElement(writer);
@@ -115,7 +115,7 @@ internal static class XmlTransformer
             }
             else if (IsEqual(name, ResolveString(17048)))
             {
-                text = (string)ConcatStrings(ResolveString(17764), GetTrimmedValue(GetValue(reader)), ResolveString(2020));
+                text = (string)ConcatStrings(ResolveString(17764), RewritePrefix(GetValue(reader)), ResolveString(2020));
             }
             else if (IsEqual(name, ResolveString(17388)))
             {
@@ -127,12 +127,12 @@ internal static class XmlTransformer
             }
             else if (IsEqual(name, ResolveString(17438)))
             {
-                text = (string)ConcatStrings(ResolveString(18048), GetTrimmedValue(GetValue(reader)), ResolveString(2020));
+                text = (string)ConcatStrings(ResolveString(18048), RewritePrefix(GetValue(reader)), ResolveString(2020));
                 appendSuffix = true;
             }
             else if (IsEqual(name, ResolveString(17168)))
             {
-                text = (string)ConcatStrings(ResolveString(17908), GetTrimmedValue(GetValue(reader)), ResolveString(2020));
+                text = (string)ConcatStrings(ResolveString(17908), RewritePrefix(GetValue(reader)), ResolveString(2020));
             }
             else if (IsEqual(name, ResolveString(17072)))
             {
@@ -221,7 +221,7 @@ internal static class XmlTransformer
         // Each pass reads the next content node. The loop ends at this element's end tag or at the
         // end of the input. A child element handled below consumes its whole subtree up to its own
         // end tag, and the next read moves past that tag.
-        while (IsWhitespaceNode(reader) && GetNodeType(reader) != System.Xml.XmlNodeType.EndElement)
+        while (AdvanceToContent(reader) && GetNodeType(reader) != System.Xml.XmlNodeType.EndElement)
         {
             System.Xml.XmlNodeType nodeType = GetNodeType(reader);
             switch (nodeType)
@@ -232,7 +232,7 @@ internal static class XmlTransformer
                     // content has started.
                     if (Contains(GetNodeName(reader), ResolveString(18296)))
                     {
-                        WriteSpaceAttribute(reader, style);
+                        DropElement(reader, style);
                         break;
                     }
                     // Attributes must be written before any child content, because XmlWriter
@@ -245,7 +245,7 @@ internal static class XmlTransformer
                         RemoveChars(style, 0, GetLength(style));
                     }
                     contentStarted = true;
-                    WriteElementAttributes(reader, writer, style);
+                    ConvertChildElement(reader, writer, style);
                     break;
                 case System.Xml.XmlNodeType.Text:
                 case System.Xml.XmlNodeType.CDATA:
@@ -296,7 +296,7 @@ internal static class XmlTransformer
         {
             AppendText(style, ResolveString(17924));
         }
-        HandleNode(reader, null, null);
+        ConvertContent(reader, null, null);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -375,14 +375,14 @@ internal static class XmlTransformer
         // its end tag and dropped with everything inside it.
         if (mapped == null)
         {
-            HandleNode(reader, null, null);
+            ConvertContent(reader, null, null);
             return;
         }
         StartElement(writer, mapped);
-        WriteElement(reader, writer, style);
+        ConvertAttributes(reader, writer, style);
         // The converted element gets its attributes first and its content second. That order is
         // required because attributes cannot follow content in XmlWriter.
-        HandleNode(reader, writer, style);
+        ConvertContent(reader, writer, style);
         EndElement(writer);
     }
 
@@ -422,7 +422,7 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool IsWhitespaceNode(object reader)
+    internal static bool AdvanceToContent(object reader)
     {
         // This does not test for whitespace. It advances the reader to the next content node and
         // returns false at the end of the input.
@@ -460,13 +460,13 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteElement(object reader, object writer, object style)
+    internal static void ConvertAttributes(object reader, object writer, object style)
     {
         CollectAttributes(reader, writer, style);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void HandleNode(object reader, object writer, object style)
+    internal static void ConvertContent(object reader, object writer, object style)
     {
         CopyContent(reader, writer, style);
     }
@@ -508,7 +508,7 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static object GetTrimmedValue(object value)
+    internal static object RewritePrefix(object value)
     {
         return NormalizePrefix(value);
     }
@@ -604,13 +604,13 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteSpaceAttribute(object reader, object style)
+    internal static void DropElement(object reader, object style)
     {
         SkipElement(reader, style);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteElementAttributes(object reader, object writer, object style)
+    internal static void ConvertChildElement(object reader, object writer, object style)
     {
         ConvertElement(reader, writer, style);
     }
