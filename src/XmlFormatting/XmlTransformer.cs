@@ -18,7 +18,7 @@ internal static class XmlTransformer
         var writer = new System.Xml.XmlTextWriter(new System.IO.StringWriter(output));
         // An empty string is returned when the input has no root element or the root has the wrong
         // name.
-        if (!ProcessDocument((object)reader, (object)writer))
+        if (!ProcessDocument(reader, writer))
         {
             return "";
         }
@@ -223,8 +223,7 @@ internal static class XmlTransformer
         // end tag, and the next read moves past that tag.
         while (AdvanceToContent(reader) && GetNodeType(reader) != System.Xml.XmlNodeType.EndElement)
         {
-            System.Xml.XmlNodeType nodeType = GetNodeType(reader);
-            switch (nodeType)
+            switch (GetNodeType(reader))
             {
                 case System.Xml.XmlNodeType.Element:
                     // A child whose name contains this fragment is not copied. SkipElement may add
