@@ -18,7 +18,7 @@ internal static class XmlTransformer
         var writer = new System.Xml.XmlTextWriter(new System.IO.StringWriter(output));
         // An empty string is returned when the input has no root element or the root has the wrong
         // name.
-        if (!ProcessDocument((object)reader, (object)writer))
+        if (!ProcessDocument(reader, writer))
         {
             return "";
         }
@@ -30,7 +30,7 @@ internal static class XmlTransformer
     {
         // Moves to the first content node. The document is rejected unless that node is an element
         // with the expected root name.
-        if (!IsWhitespaceNode(reader))
+        if (!AdvanceToContent(reader))
         {
             return false;
         }
@@ -47,8 +47,8 @@ internal static class XmlTransformer
         // onto the inner one.
         StartElement(writer, ResolveString(17024));
         StartElement(writer, ResolveString(17036));
-        WriteElement(reader, writer, style);
-        HandleNode(reader, writer, style);
+        ConvertAttributes(reader, writer, style);
+        ConvertContent(reader, writer, style);
         // The end calls close the wrappers in reverse order, inner first.
         EndElement(writer);
         EndElement(writer);
@@ -68,7 +68,7 @@ internal static class XmlTransformer
         bool appendSuffix = false;
         // Each recognised attribute is either appended to the combined style string or written
         // straight onto the output element. Unrecognised attributes are ignored.
-        while (MoveToNextAttribute2(reader))
+        while (MoveToNextAttribute(reader))
         {
             string text = null;
             string name = (string)GetNodeName(reader);
@@ -115,7 +115,7 @@ internal static class XmlTransformer
             }
             else if (IsEqual(name, ResolveString(17048)))
             {
-                text = (string)ConcatStrings(ResolveString(17764), GetTrimmedValue(GetValue(reader)), ResolveString(2020));
+                text = (string)ConcatStrings(ResolveString(17764), RewritePrefix(GetValue(reader)), ResolveString(2020));
             }
             else if (IsEqual(name, ResolveString(17388)))
             {
@@ -127,12 +127,12 @@ internal static class XmlTransformer
             }
             else if (IsEqual(name, ResolveString(17438)))
             {
-                text = (string)ConcatStrings(ResolveString(18048), GetTrimmedValue(GetValue(reader)), ResolveString(2020));
+                text = (string)ConcatStrings(ResolveString(18048), RewritePrefix(GetValue(reader)), ResolveString(2020));
                 appendSuffix = true;
             }
             else if (IsEqual(name, ResolveString(17168)))
             {
-                text = (string)ConcatStrings(ResolveString(17908), GetTrimmedValue(GetValue(reader)), ResolveString(2020));
+                text = (string)ConcatStrings(ResolveString(17908), RewritePrefix(GetValue(reader)), ResolveString(2020));
             }
             else if (IsEqual(name, ResolveString(17072)))
             {
@@ -153,7 +153,7 @@ internal static class XmlTransformer
         }
         // The reader is returned from the last attribute to the element. Otherwise the later
         // IsEmptyElement check and Read calls would start from an attribute node.
-        MoveToElement2(reader);
+        MoveToElement(reader);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -161,9 +161,9 @@ internal static class XmlTransformer
     {
         // When the value starts with the prefix, its first three characters are replaced by the
         // prefix. Any other value is returned unchanged.
-        if (StartsWith2(value, ResolveString(7476)))
+        if (StartsWith(value, ResolveString(7476)))
         {
-            value = ConcatPair(ResolveString(7476), Substring2(value, 3));
+            value = ConcatPair(ResolveString(7476), Substring(value, 3));
         }
         return (string)value;
     }
@@ -221,18 +221,17 @@ internal static class XmlTransformer
         // Each pass reads the next content node. The loop ends at this element's end tag or at the
         // end of the input. A child element handled below consumes its whole subtree up to its own
         // end tag, and the next read moves past that tag.
-        while (IsWhitespaceNode(reader) && GetNodeType(reader) != System.Xml.XmlNodeType.EndElement)
+        while (AdvanceToContent(reader) && GetNodeType(reader) != System.Xml.XmlNodeType.EndElement)
         {
-            System.Xml.XmlNodeType nodeType = GetNodeType(reader);
-            switch (nodeType)
+            switch (GetNodeType(reader))
             {
                 case System.Xml.XmlNodeType.Element:
                     // A child whose name contains this fragment is not copied. SkipElement may add
                     // to the parent's style instead, and that style is still written as long as no
                     // content has started.
-                    if (Contains2(GetNodeName(reader), ResolveString(18296)))
+                    if (Contains(GetNodeName(reader), ResolveString(18296)))
                     {
-                        WriteSpaceAttribute(reader, style);
+                        DropElement(reader, style);
                         break;
                     }
                     // Attributes must be written before any child content, because XmlWriter
@@ -245,7 +244,7 @@ internal static class XmlTransformer
                         RemoveChars(style, 0, GetLength(style));
                     }
                     contentStarted = true;
-                    WriteElementAttributes(reader, writer, style);
+                    ConvertChildElement(reader, writer, style);
                     break;
                 case System.Xml.XmlNodeType.Text:
                 case System.Xml.XmlNodeType.CDATA:
@@ -272,7 +271,7 @@ internal static class XmlTransformer
                         {
                             WriteAttribute(writer, ResolveString(18282), style.ToString());
                         }
-                        WriteComment2(writer, GetValue(reader));
+                        WriteComment(writer, GetValue(reader));
                     }
                     contentStarted = true;
                     break;
@@ -292,11 +291,11 @@ internal static class XmlTransformer
     {
         // A matching child turns into a style fragment on its parent rather than an element of its
         // own. Its content is then discarded.
-        if (style != null && EndsWith2(GetNodeName(reader), ResolveString(18302)))
+        if (style != null && EndsWith(GetNodeName(reader), ResolveString(18302)))
         {
             AppendText(style, ResolveString(17924));
         }
-        HandleNode(reader, null, null);
+        ConvertContent(reader, null, null);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -320,7 +319,7 @@ internal static class XmlTransformer
             }
             else if (IsEqual(name, ResolveString(18614)))
             {
-                string kind = (string)GetAttribute2(reader, ResolveString(18740));
+                string kind = (string)GetAttribute(reader, ResolveString(18740));
                 // A missing kind attribute counts the same as the listed values. Any other value
                 // gets the alternative element name. All comparisons here are ordinal and
                 // case-sensitive.
@@ -375,14 +374,14 @@ internal static class XmlTransformer
         // its end tag and dropped with everything inside it.
         if (mapped == null)
         {
-            HandleNode(reader, null, null);
+            ConvertContent(reader, null, null);
             return;
         }
         StartElement(writer, mapped);
-        WriteElement(reader, writer, style);
+        ConvertAttributes(reader, writer, style);
         // The converted element gets its attributes first and its content second. That order is
         // required because attributes cannot follow content in XmlWriter.
-        HandleNode(reader, writer, style);
+        ConvertContent(reader, writer, style);
         EndElement(writer);
     }
 
@@ -422,7 +421,7 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool IsWhitespaceNode(object reader)
+    internal static bool AdvanceToContent(object reader)
     {
         // This does not test for whitespace. It advances the reader to the next content node and
         // returns false at the end of the input.
@@ -460,13 +459,13 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteElement(object reader, object writer, object style)
+    internal static void ConvertAttributes(object reader, object writer, object style)
     {
         CollectAttributes(reader, writer, style);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void HandleNode(object reader, object writer, object style)
+    internal static void ConvertContent(object reader, object writer, object style)
     {
         CopyContent(reader, writer, style);
     }
@@ -508,7 +507,7 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static object GetTrimmedValue(object value)
+    internal static object RewritePrefix(object value)
     {
         return NormalizePrefix(value);
     }
@@ -544,25 +543,25 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool MoveToNextAttribute2(object reader)
+    internal static bool MoveToNextAttribute(object reader)
     {
         return ((System.Xml.XmlReader)reader).MoveToNextAttribute();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool MoveToElement2(object reader)
+    internal static bool MoveToElement(object reader)
     {
         return ((System.Xml.XmlReader)reader).MoveToElement();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool StartsWith2(object value, object prefix)
+    internal static bool StartsWith(object value, object prefix)
     {
         return ((string)value).StartsWith((string)prefix);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static object Substring2(object value, int start)
+    internal static object Substring(object value, int start)
     {
         return ((string)value).Substring(start);
     }
@@ -598,25 +597,25 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool Contains2(object value, object part)
+    internal static bool Contains(object value, object part)
     {
         return ((string)value).Contains((string)part);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteSpaceAttribute(object reader, object style)
+    internal static void DropElement(object reader, object style)
     {
         SkipElement(reader, style);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteElementAttributes(object reader, object writer, object style)
+    internal static void ConvertChildElement(object reader, object writer, object style)
     {
         ConvertElement(reader, writer, style);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static void WriteComment2(object writer, object text)
+    internal static void WriteComment(object writer, object text)
     {
         ((System.Xml.XmlWriter)writer).WriteComment((string)text);
     }
@@ -628,13 +627,13 @@ internal static class XmlTransformer
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static bool EndsWith2(object value, object suffix)
+    internal static bool EndsWith(object value, object suffix)
     {
         return ((string)value).EndsWith((string)suffix);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    internal static object GetAttribute2(object reader, object name)
+    internal static object GetAttribute(object reader, object name)
     {
         return ((System.Xml.XmlReader)reader).GetAttribute((string)name);
     }
