@@ -423,8 +423,7 @@ internal static class XmlTransformer
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     internal static bool AdvanceToContent(object reader)
     {
-        // This does not test for whitespace. It advances the reader to the next content node and
-        // returns false at the end of the input.
+        // Returns false at the end of the input.
         return ReadToContent(reader);
     }
 
