@@ -16,21 +16,21 @@ namespace Http
     {
         readonly WebRequest request;
         HttpWebResponse response;
-        readonly ArrayList par;
+        readonly ArrayList formFields;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public WebResourceFetcher(string url)
         {
             request = WebRequest.Create(url);
             request.Method = "POST";
-            par = new ArrayList();
+            formFields = new ArrayList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddFormField(string key, string value)
         {
             // Only the value is URL-encoded, so keys are expected to be form-safe already.
-            par.Add(key + "=" + HttpUtility.UrlEncode(value));
+            formFields.Add(key + "=" + HttpUtility.UrlEncode(value));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,38 +43,38 @@ namespace Http
                 // Besides the fixed modes, this setting holds "host;port" or
                 // "host;port;user;password", where the password may hold ';' itself. A string with
                 // no ';' leaves the request's default proxy in place.
-                string conn = Oblatec.Properties.Settings.Default.Connection;
+                string connection = Oblatec.Properties.Settings.Default.Connection;
 
-                if (conn == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
+                if (connection == (string)StringResources.StringLookup.n8nXKF5fEt(2008))
                 {
                     request.Proxy = null;
                 }
-                else if (conn != (string)StringResources.StringLookup.n8nXKF5fEt(2014))
+                else if (connection != (string)StringResources.StringLookup.n8nXKF5fEt(2014))
                 {
-                    if (conn == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
+                    if (connection == (string)StringResources.StringLookup.n8nXKF5fEt(2002))
                     {
-                        WebProxy dp = new WebProxy();
-                        dp.UseDefaultCredentials = true;
-                        request.Proxy = dp;
+                        WebProxy systemProxy = new WebProxy();
+                        systemProxy.UseDefaultCredentials = true;
+                        request.Proxy = systemProxy;
                     }
                     else
                     {
-                        string[] conntemp = conn.Split(new char[] { ';' }, 4);
+                        string[] parts = connection.Split(new char[] { ';' }, 4);
 
-                        if (conntemp.Length > 1)
+                        if (parts.Length > 1)
                         {
                             // A non-numeric port makes int.Parse throw, and FetchContent then
                             // returns the fallback text.
-                            WebProxy wp = new WebProxy(conntemp[0], int.Parse(conntemp[1]));
-                            wp.UseDefaultCredentials = false;
+                            WebProxy manualProxy = new WebProxy(parts[0], int.Parse(parts[1]));
+                            manualProxy.UseDefaultCredentials = false;
                             // Credentials are set only when four parts are given. Three parts give
                             // a proxy without credentials.
-                            if (conntemp.Length == 4)
+                            if (parts.Length == 4)
                             {
-                                wp.Credentials = new NetworkCredential(conntemp[2], conntemp[3]);
+                                manualProxy.Credentials = new NetworkCredential(parts[2], parts[3]);
                             }
 
-                            request.Proxy = wp;
+                            request.Proxy = manualProxy;
                         }
                     }
                 }
@@ -83,13 +83,13 @@ namespace Http
                 // cannot be changed once its stream is opened.
                 request.ContentType = "application/x-www-form-urlencoded";
 
-                string parms = String.Join("&", (string[])par.ToArray(typeof(string)));
+                string body = String.Join("&", (string[])formFields.ToArray(typeof(string)));
 
-                request.ContentLength = Encoding.UTF8.GetByteCount(parms);
+                request.ContentLength = Encoding.UTF8.GetByteCount(body);
 
                 StreamWriter requestWriter = new StreamWriter(request.GetRequestStream()); //Send Request
 
-                requestWriter.Write(parms);
+                requestWriter.Write(body);
                 requestWriter.Close();
 
                 response = (HttpWebResponse)request.GetResponse();

@@ -343,8 +343,8 @@ namespace Oblatec.uc
 
                     // Splits the gap between the previous tick and this item's tick into Steps
                     // equal parts. For example, with offset 0, tick 300 and count 3, the loop adds
-                    // 100 and 200, and line 320 then adds 300. A count of 1 adds no ticks in
-                    // between.
+                    // 100 and 200, and the Add after the loop then adds 300. A count of 1 adds no
+                    // ticks in between.
                     var divide = (tick - offset) / count;
 
                     for (var step = 1; step < count; step++)
